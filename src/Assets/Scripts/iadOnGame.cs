@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class iadOnGame : MonoBehaviour
+{
+    // Use this for initialization
+    public void Start()
+    {
+
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class pauseRigid : MonoBehaviour
+{
+    public Vector3 savedVelocity;
+    public float savedAngularVelocity;
+
+    // Use this for initialization
+    public void Start()
+    {
+
+    }
+
+    public void pause(bool value)
+    {
+        bool boolean = true;
+        if (value == boolean)
+        {
+            savedVelocity = GetComponent<Rigidbody2D>().velocity;
+            savedAngularVelocity = GetComponent<Rigidbody2D>().angularVelocity;
+            GetComponent<Rigidbody2D>().isKinematic = true;
+        }
+
+        if (!value)
+        {
+            GetComponent<Rigidbody2D>().isKinematic = false;
+            GetComponent<Rigidbody2D>().velocity = savedVelocity;
+            GetComponent<Rigidbody2D>().angularVelocity = savedAngularVelocity;
+        }
+    }
+}

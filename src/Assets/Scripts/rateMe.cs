@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class rateMe : MonoBehaviour
+{
+    // Use this for initialization
+    public void Start()
+    {
+        
+
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class updateAffichageScoreOnGame : MonoBehaviour
+{
+    public GameObject textCombo, textPerfect;
+
+    public Sprite[] spriteList;
+
+    // Use this for initialization
+    public void Start()
+    {
+
+    }
+
+    public void initCombo()
+    {
+        textCombo.SetActive(true);
+        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = spriteList[Score.comboPerfect];
+    }
+
+    public void init(int tmp)
+    {
+        if (tmp > 1)
+        {
+            textPerfect.SetActive(true);
+            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = spriteList[Score.comboPerfect];
+        }
+        if (tmp > 2) textCombo.SetActive(true);
+    }
+
+    public void initDuplicate(int tmp)
+    {
+        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = spriteList[tmp - 1];
+    }
+}

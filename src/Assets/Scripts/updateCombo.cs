@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class updateCombo : MonoBehaviour
+{
+    public GameObject textCombo;
+
+    public Sprite[] spriteList;
+
+    // Use this for initialization
+    public void Start()
+    {
+
+    }
+
+    public void initCombo()
+    {
+        textCombo.SetActive(true);
+        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = spriteList[Score.comboPerfect];
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[System.Serializable]
+public class bonusReduce : MonoBehaviour {
+	public GameObject animDestroy;
+
+	GameObject ResultInstance;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	
+	void OnTriggerEnter2D(Collider2D collider){
+		if(collider.gameObject.tag=="caisse" && collider.gameObject.GetComponent<caisseMove>().nbrImpact==0){
+			collider.gameObject.AddComponent<bonusOnCaisseReduce>();
+			destroyIt((Vector2)collider.transform.position);
+		}
+	}
+	
+	public void destroyIt(Vector2 position){
+		ResultInstance=(GameObject)Instantiate(animDestroy,(Vector3)position, Quaternion.identity);
+		Destroy(ResultInstance,0.1f);
+		Destroy(this.gameObject);
+	}
+}
