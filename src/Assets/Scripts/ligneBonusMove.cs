@@ -55,9 +55,6 @@ public class ligneBonusMove : MonoBehaviour
     public void startBonus(Transform caisseTransform)
     {
         StartCoroutine(sonComponent.PlayLigne());
-        if (valeurBonus == 0) scoreComponent.addLife();
-        else scoreComponent.updateScore(valeurBonus);
-
         switch (valeurBonus)
         {
             case 0:

@@ -93,6 +93,7 @@ public class MenuGameOver : MonoBehaviour{
 		sonComponent = Sons.sonComponent;
 
 		checkHighScore();
+		checkUnlockLevel();
 
 		bestObject.text = PlayerPrefs.GetInt("highScoreLevel"+gestionLevel.level).ToString();
 		bestObject2.text = PlayerPrefs.GetInt("highScoreLevel"+gestionLevel.level).ToString();

@@ -14,6 +14,8 @@ public class menuNoAds : MonoBehaviour
     public void Start()
     {
         sonComponent = Sons.sonComponent;
+        Prime31.GoogleIAB.purchaseFailedEvent = purchaseFailedEvent;
+        Prime31.GoogleIAB.purchaseSucceededEvent = () => StartCoroutine(NoAdsBought());
         if (storePrice.Branovel_NoAdsPrice != "0")
         {
             bouttonBuy.SetActive(true);

@@ -1,0 +1,199 @@
+// Stand-in for Unity's 2D physics, not a physics engine: gravity, forces and drag on bodies that are not
+// kinematic, overlaps of world bounds, trigger and contact messages, and rest. A body that falls onto a
+// solid collider is lifted out onto it, stopped, and then keeps its place and angle relative to it (as
+// friction would) until that collider is gone; one that hits a side is pushed out sideways. Left out:
+// bounce, friction, torque from contacts, joints, layers, continuous collision, exact shapes.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public sealed class Rigidbody2D : Component
+	{
+		public Vector2 velocity;
+		public float angularVelocity;
+		public bool isKinematic;
+		public float gravityScale = 1f;
+		public float mass = 1f;
+		public float drag;
+		public float angularDrag = 0.05f;
+		[NonSerialized] internal Vector2 force;
+		[NonSerialized] internal float torque;
+		[NonSerialized] internal Collider2D restOn;
+		[NonSerialized] internal Vector3 restPlace;
+		[NonSerialized] internal float restAngle;
+		[NonSerialized] internal int restStep;
+
+		public void AddForce(Vector2 f) { force = force + f; }
+		public void AddTorque(float t) { torque += t; }
+		public void MovePosition(Vector2 p) { transform.position = new Vector3(p.x, p.y, transform.position.z); }
+		public void MoveRotation(float angle) { transform.eulerAngles = new Vector3(0f, 0f, angle); }
+	}
+
+	public class Collider2D : Behaviour
+	{
+		public bool isTrigger;
+		public Vector2 offset;
+		public Rigidbody2D attachedRigidbody
+		{
+			get
+			{
+				for (var t = transform; t is not null; t = t.parent)
+					if (t.GetComponent<Rigidbody2D>() is Rigidbody2D rb) return rb;
+				return null;
+			}
+		}
+		internal virtual (Vector2 min, Vector2 max) Bounds() { var c = transform.TransformPoint(offset); return (c, c); }
+	}
+
+	public sealed class BoxCollider2D : Collider2D
+	{
+		public Vector2 size = new Vector2(1f, 1f);
+		internal override (Vector2 min, Vector2 max) Bounds()
+		{
+			var corners = new[] { -1f, 1f }.SelectMany(sx => new[] { -1f, 1f }.Select(sy =>
+				(Vector2)transform.TransformPoint(new Vector3(offset.x + sx * size.x / 2f, offset.y + sy * size.y / 2f)))).ToList();
+			return (new Vector2(corners.Min(c => c.x), corners.Min(c => c.y)), new Vector2(corners.Max(c => c.x), corners.Max(c => c.y)));
+		}
+	}
+
+	public sealed class CircleCollider2D : Collider2D
+	{
+		public float radius = 0.5f;
+		internal override (Vector2 min, Vector2 max) Bounds()
+		{
+			Vector2 c = transform.TransformPoint(offset);
+			var s = transform.lossyScale;
+			float r = radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y));
+			return (new Vector2(c.x - r, c.y - r), new Vector2(c.x + r, c.y + r));
+		}
+	}
+
+	public struct ContactPoint2D
+	{
+		public Vector2 point;
+	}
+
+	public sealed class Collision2D
+	{
+		public GameObject gameObject;
+		public Transform transform;
+		public Collider2D collider;
+		public Vector2 relativeVelocity;
+		public ContactPoint2D[] contacts;
+	}
+
+	internal static class Physics2D
+	{
+		static readonly Vector2 gravity = new Vector2(0f, -9.81f);
+		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+		static int step;
+
+		static bool Usable(Component c) { return !c.destroyed && c.gameObject.inScene && c.gameObject.activeInHierarchy; }
+		static bool Moving(Rigidbody2D rb) { return rb is not null && !rb.isKinematic; }
+
+		internal static void Step()
+		{
+			step++;
+			float dt = Time.deltaTime;
+			var bodies = Engine.components.OfType<Rigidbody2D>().Where(Usable).ToList();
+			foreach (var rb in bodies)
+			{
+				if (rb.restOn is not null && (!Usable(rb.restOn) || !rb.restOn.enabled)) rb.restOn = null;
+				if (Moving(rb) && rb.restOn is null)
+				{
+					rb.velocity = (rb.velocity + (gravity * rb.gravityScale + rb.force / rb.mass) * dt) * (1f / (1f + rb.drag * dt));
+					rb.angularVelocity = (rb.angularVelocity + rb.torque / rb.mass * dt * 57.29578f) * (1f / (1f + rb.angularDrag * dt));
+					rb.transform.position = rb.transform.position + (Vector3)(rb.velocity * dt);
+					rb.transform.localAngle += rb.angularVelocity * dt;
+				}
+				rb.force = Vector2.zero;
+				rb.torque = 0f;
+			}
+			foreach (var rb in bodies) Rest(rb);
+
+			var colliders = Engine.components.OfType<Collider2D>().Where(c => Usable(c) && c.enabled).ToList();
+			var now = new HashSet<(Collider2D, Collider2D)>();
+			for (int i = 0; i < colliders.Count; i++)
+				for (int j = i + 1; j < colliders.Count; j++)
+				{
+					Collider2D a = colliders[i], b = colliders[j];
+					if (!Usable(a) || !Usable(b) || !a.enabled || !b.enabled) continue;
+					Transform ta = a.transform, tb = b.transform;
+					if (ta == tb || ta.parent == tb || tb.parent == ta) continue;
+					Rigidbody2D ra = a.attachedRigidbody, rbB = b.attachedRigidbody;
+					if (ra is null && rbB is null) continue;
+					var (minA, maxA) = a.Bounds();
+					var (minB, maxB) = b.Bounds();
+					if (minA.x >= maxB.x || minB.x >= maxA.x || minA.y >= maxB.y || minB.y >= maxA.y) continue;
+					var pair = (a, b);
+					now.Add(pair);
+					bool before = touching.Contains(pair);
+					if (a.isTrigger || b.isTrigger)
+					{
+						string message = before ? "OnTriggerStay2D" : "OnTriggerEnter2D";
+						Send(a.gameObject, message, b);
+						Send(b.gameObject, message, a);
+						continue;
+					}
+					if (ra?.restOn == b || rbB?.restOn == a) continue;
+					// the body that moves onto the other: the one not kinematic, the higher one when both move
+					bool aMoves = Moving(ra) && (!Moving(rbB) || minA.y + maxA.y >= minB.y + maxB.y);
+					if (!aMoves && !Moving(rbB)) continue;
+					if (aMoves) Collide(ra, a, b, minA, maxA, minB, maxB);
+					else Collide(rbB, b, a, minB, maxB, minA, maxA);
+				}
+			touching = now;
+		}
+
+		static void Collide(Rigidbody2D body, Collider2D mine, Collider2D other, Vector2 min, Vector2 max, Vector2 otherMin, Vector2 otherMax)
+		{
+			float lift = otherMax.y - min.y;
+			float side = Math.Min(max.x - otherMin.x, otherMax.x - min.x);
+			var otherBody = other.attachedRigidbody;
+			var relative = body.velocity - (otherBody is null ? Vector2.zero : otherBody.velocity);
+			var point = new Vector2((Math.Max(min.x, otherMin.x) + Math.Min(max.x, otherMax.x)) / 2f, otherMax.y);
+			bool onto = min.y + max.y > otherMin.y + otherMax.y && lift <= side;
+			if (onto)
+			{
+				body.transform.position = body.transform.position + new Vector3(0f, lift + 1e-4f, 0f);
+				body.velocity = Vector2.zero;
+				body.angularVelocity = 0f;
+			}
+			else
+			{
+				float push = max.x - otherMin.x < otherMax.x - min.x ? -(max.x - otherMin.x) - 1e-4f : otherMax.x - min.x + 1e-4f;
+				body.transform.position = body.transform.position + new Vector3(push, 0f, 0f);
+				body.velocity = new Vector2(0f, body.velocity.y);
+				point = new Vector2(push < 0 ? otherMin.x : otherMax.x, (Math.Max(min.y, otherMin.y) + Math.Min(max.y, otherMax.y)) / 2f);
+			}
+			var contacts = new[] { new ContactPoint2D { point = point } };
+			Send(mine.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject, transform = other.transform, collider = other, relativeVelocity = relative, contacts = contacts });
+			Send(other.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = mine.gameObject, transform = mine.transform, collider = mine, relativeVelocity = relative, contacts = contacts });
+			if (!onto || body.destroyed || other.destroyed) return;
+			// the resting place is taken after the messages
+			body.restOn = other;
+			body.restPlace = other.transform.InverseTransformPoint(body.transform.position);
+			body.restAngle = body.transform.worldAngle - other.transform.worldAngle;
+			body.restStep = step;
+		}
+
+		// Keeps a resting body where it lies on what holds it, that one first.
+		static void Rest(Rigidbody2D rb)
+		{
+			if (rb.restOn is null || rb.restStep == step || !Moving(rb)) return;
+			rb.restStep = step;
+			var holder = rb.restOn.attachedRigidbody;
+			if (holder is not null) Rest(holder);
+			rb.transform.position = rb.restOn.transform.TransformPoint(rb.restPlace);
+			rb.transform.eulerAngles = new Vector3(0f, 0f, rb.restOn.transform.worldAngle + rb.restAngle);
+		}
+
+		static void Send(GameObject go, string message, object argument)
+		{
+			foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
+				if (!mb.destroyed) Engine.Call(mb, message, argument);
+		}
+	}
+}
