@@ -174,7 +174,7 @@ public static class Scenes
 		helicoRigid.gravityScale = 0f; helicoRigid.drag = 6f; helicoRigid.angularDrag = 6f;
 		With<helicoMove>(master, h =>
 		{
-			h.frequencePos = new Vector3(60f, 45f, 0f); h.amplitudePos = new Vector3(2f, 0.15f, 0f);
+			h.frequencePos = new Vector3(60f, 45f, 0f); h.amplitudePos = new Vector3(1.7f, 0.15f, 0f);
 			h.frequenceRot = 50f; h.amplitudeRot = 6f; h.frequenceRot2 = 90f; h.amplitudeRot2 = 2f;
 			h.coefForceTrans = 800f; h.coefForceRot = 800f;
 		});

@@ -1,7 +1,7 @@
 // Stand-in for Unity's 2D physics, not a physics engine: gravity, forces and drag on bodies that are not
 // kinematic, overlaps of world bounds, trigger and contact messages, and rest. A body that falls onto a
 // solid collider is lifted out onto it, stopped, and then keeps its place and angle relative to it (as
-// friction would) until that collider is gone; one that hits a side is pushed out sideways. Left out:
+// friction would) until that collider is gone; one that hits a side, or whose centre is not over it, is pushed out sideways. Left out:
 // bounce, friction, torque from contacts, joints, layers, continuous collision, exact shapes.
 using System;
 using System.Collections.Generic;
@@ -154,7 +154,9 @@ namespace UnityEngine
 			var otherBody = other.attachedRigidbody;
 			var relative = body.velocity - (otherBody is null ? Vector2.zero : otherBody.velocity);
 			var point = new Vector2((Math.Max(min.x, otherMin.x) + Math.Min(max.x, otherMax.x)) / 2f, otherMax.y);
-			bool onto = min.y + max.y > otherMin.y + otherMax.y && lift <= side;
+			// it stays on only with its centre over what it falls on; else it tips off sideways
+			float centre = (min.x + max.x) / 2f;
+			bool onto = min.y + max.y > otherMin.y + otherMax.y && lift <= side && centre >= otherMin.x && centre <= otherMax.x;
 			if (onto)
 			{
 				body.transform.position = body.transform.position + new Vector3(0f, lift + 1e-4f, 0f);

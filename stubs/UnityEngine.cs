@@ -541,6 +541,7 @@ namespace UnityEngine
 		public static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => g.inScene && !g.destroyed).ToList(); }
 
 		public static void PressKey(KeyCode key) { Input.pressed = key; }
+		public static void Seed(int seed) { Random.generator = new System.Random(seed); }
 
 		public static void Wait(float seconds)
 		{
