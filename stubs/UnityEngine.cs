@@ -98,7 +98,7 @@ namespace UnityEngine
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			var found = Engine.components.Where(c => !c.destroyed && c.GetType() == type && c.gameObject.activeInHierarchy).ToArray();
+			var found = Engine.components.Where(c => !c.destroyed && c.GetType() == type && c.gameObject.inScene && c.gameObject.activeInHierarchy).ToArray();
 			var result = (Object[])Array.CreateInstance(type, found.Length);
 			Array.Copy(found, result, found.Length);
 			return result;
