@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -26,9 +27,35 @@ public static class Game
 		Engine.Wait(0.04f);
 	}
 
+	public static void Play()
+	{
+		Start();
+		Press("gestionMenuPrincipal.PlayPressed");
+		Wait(2f);
+	}
+
+	public static GameObject Hanging() { return GameObject.FindGameObjectsWithTag("caisse").FirstOrDefault(c => c.transform.parent != null); }
+
+	// A tap, with the released crate put at x and turned by angle, then its fall.
+	public static GameObject DropAt(float x, float angle = 0f, float wait = 1.5f)
+	{
+		var caisse = Hanging();
+		Press("Drop.fire");
+		caisse.transform.position = new Vector3(x, caisse.transform.position.y, 0f);
+		caisse.transform.eulerAngles = new Vector3(0f, 0f, angle);
+		Wait(wait);
+		return caisse;
+	}
+
+	// Square on the crate below, centred.
+	public static GameObject DropOn(GameObject below, float wait = 1.5f) { return DropAt(below.transform.position.x, below.transform.eulerAngles.z, wait); }
+	public static GameObject Miss(float wait = 1.5f) { return DropAt(6f, 0f, wait); }
+	public static float Socle { get { return GameObject.Find("N_socle").transform.position.x; } }
+
 	public static void Press(string target) { Program.Press(target); }
 	public static void Wait(float seconds) { Engine.Wait(seconds); }
 	public static string Text(string name) { return GameObject.Find(name)?.GetComponent<Text>()?.text; }
+	public static string Text(string parent, string name) { return GameObject.Find(parent)?.transform.Find(name)?.GetComponent<Text>()?.text; }
 
 	public static string Output(Action action)
 	{

@@ -8,12 +8,13 @@ public class Scratch
 	readonly ITestOutputHelper o; public Scratch(ITestOutputHelper o){this.o=o;}
 	[Fact] public void Look()
 	{
-		Game.Start(2);
-		Game.Press("gestionMenuPrincipal.PlayPressed");
-		Game.Wait(1);
-		for (int i = 0; i < 25; i++) { Game.Press("Drop.fire"); Game.Wait(1.3f); }
-		Game.Wait(3);
-		foreach (var m in UnityEngine.Object.FindObjectsOfType(typeof(MenuGameOver))) o.WriteLine(m.name + " " + ((MenuGameOver)m).gameObject.activeInHierarchy);
-		foreach (var g in Engine.SceneObjects().Where(g => g.transform.parent == null)) o.WriteLine("root " + g.name + " " + g.activeSelf);
+		Game.Play();
+		Game.DropAt(Game.Socle);
+		Game.Miss(); Game.Miss();
+		var m = Game.Miss(0.5f);
+		var falling = Game.DropAt(-6f, 0f, 0.9f);
+		foreach (var g in GameObject.FindGameObjectsWithTag("caisse")) o.WriteLine($"  {g.transform.position} parent {g.transform.parent} v {g.GetComponent<Rigidbody2D>().velocity} saved {g.GetComponent<pauseRigid>()?.savedVelocity}");
+		o.WriteLine($"score {Score.score}");
+		for (int i = 0; i < 30; i++) { Game.Wait(0.1f); o.WriteLine($"{Time.time} score {Score.score} vie {Score.vie} {falling == null} {GameObject.FindGameObjectsWithTag("caisse").Length}"); }
 	}
 }
