@@ -22,6 +22,7 @@ public static class Game
 		gestionLevel.level = 0;
 		Score.playerNumber = 0;
 		Score.isMulti = false;
+		if (Heyzap.HZIncentivizedAd.IsAvailable()) Heyzap.HZIncentivizedAd.Show();
 		Engine.Seed(seed);
 		Engine.LoadScene("launcher");
 		Engine.Wait(0.04f);
@@ -32,6 +33,15 @@ public static class Game
 		Start();
 		Press("gestionMenuPrincipal.PlayPressed");
 		Wait(2f);
+	}
+
+	// Three misses, then the game-over menu.
+	public static void GameOver(float score = 0f)
+	{
+		Play();
+		Score.score = score;
+		for (int i = 0; i < 3; i++) Miss(i < 2 ? 0.5f : 1.5f);
+		Wait(3f);
 	}
 
 	public static GameObject Hanging() { return GameObject.FindGameObjectsWithTag("caisse").FirstOrDefault(c => c.transform.parent != null); }
