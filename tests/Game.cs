@@ -22,6 +22,7 @@ public static class Game
 		gestionLevel.level = 0;
 		Score.playerNumber = 0;
 		Score.isMulti = false;
+		Heyzap.HZIncentivizedAd.SetDisplayListener(null);
 		if (Heyzap.HZIncentivizedAd.IsAvailable()) Heyzap.HZIncentivizedAd.Show();
 		Engine.Seed(seed);
 		Engine.LoadScene("launcher");
@@ -44,7 +45,7 @@ public static class Game
 		Wait(3f);
 	}
 
-	public static GameObject Hanging() { return GameObject.FindGameObjectsWithTag("caisse").FirstOrDefault(c => c.transform.parent != null); }
+	public static GameObject Hanging() { return GameObject.FindGameObjectsWithTag("caisse").FirstOrDefault(c => c.transform.parent == helicoMove.PersoTransform); }
 
 	// A tap, with the released crate put at x and turned by angle, then its fall.
 	public static GameObject DropAt(float x, float angle = 0f, float wait = 1.5f)

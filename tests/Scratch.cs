@@ -8,13 +8,19 @@ public class Scratch
 	readonly ITestOutputHelper o; public Scratch(ITestOutputHelper o){this.o=o;}
 	[Fact] public void Look()
 	{
-		Game.Play();
-		Game.DropAt(Game.Socle);
-		Game.Miss(); Game.Miss();
-		var m = Game.Miss(0.5f);
-		var falling = Game.DropAt(-6f, 0f, 0.9f);
-		foreach (var g in GameObject.FindGameObjectsWithTag("caisse")) o.WriteLine($"  {g.transform.position} parent {g.transform.parent} v {g.GetComponent<Rigidbody2D>().velocity} saved {g.GetComponent<pauseRigid>()?.savedVelocity}");
-		o.WriteLine($"score {Score.score}");
-		for (int i = 0; i < 30; i++) { Game.Wait(0.1f); o.WriteLine($"{Time.time} score {Score.score} vie {Score.vie} {falling == null} {GameObject.FindGameObjectsWithTag("caisse").Length}"); }
+		foreach (int seed in new[]{ 7, 42, 99, 123, 777, 1000, 2024, 31337, 5, 64 }) {
+		Game.Start(seed);
+		PlayerPrefs.SetInt("nbrPartie", 3);
+		Engine.LoadScene("game_01");
+		Game.Wait(0.04f);
+		Game.Press("gestionMenuPrincipal.PlayPressed");
+		Game.Wait(2f);
+		Score.score = 12f;
+		for (int i = 0; i < 3; i++) Game.Miss();
+		Game.Wait(1f);
+		bool fc = GameObject.Find("menuFreeContinue(Clone)") != null;
+		Game.Wait(5f);
+		o.WriteLine($"seed {seed} fc {fc} watch {GameObject.Find("boutonWatch") != null} over {GameObject.Find("menuGameOver(Clone)") != null}");
+		}
 	}
 }

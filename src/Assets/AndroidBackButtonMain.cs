@@ -15,7 +15,7 @@ public class AndroidBackButtonMain : MonoBehaviour {
 				gameObject.GetComponent<MenuOnGame>().PausePressed();
 				
 			}
-			if(Score.pause==true && Score.isPlaying==true && Score.gameOver==false){
+			else if(Score.pause==true && Score.isPlaying==true && Score.gameOver==false){
 				GameObject.Find("MenuPause(Clone)").GetComponent<menuPause>().PlayPressed();
 				
 			}

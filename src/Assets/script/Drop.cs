@@ -37,6 +37,12 @@ public class Drop : MonoBehaviour
 		}
 	}
 
+	// keep the hanging crate held: resuming from a pause gives every crate back its physics
+	void FixedUpdate ()
+	{
+		if(caisse) caisse.GetComponent<Rigidbody2D>().isKinematic = true;
+	}
+
 	public virtual IEnumerator nextBloc ()
 	{
 		yield return new WaitForSeconds(delaiNouvelleCaisse);
