@@ -98,7 +98,6 @@ public static class Scenes
 		Make("affichageValeurBonus", ligne).AddComponent<SpriteRenderer>();
 		With<ligneBonusMove>(ligne);
 		var bumper = Flying("bonusBounce", true);
-		bumper.tag = "bonus";
 		With<bonusBounce>(bumper, b => { b.anim = bumper.GetComponent<bonusMove>().anim; b.canDestroyed = true; });
 		var obstacle = GameObject.Prefab("obstacle");
 		obstacle.AddComponent<Rigidbody2D>().isKinematic = true;
@@ -288,15 +287,17 @@ public static class Scenes
 		});
 		With<bonusOnCaisseMaster>(caisse, b => { b.spriteBonus = new[] { bonus, highLight }; b.affichagePlus = popUpScore; });
 		caisse.AddComponent<pauseRigid>();
+		With<updateAffichageScoreOnGame>(caisse);
 		With<ombreMove>(caisse, o => o.ombreTransform = ombre.transform);
 		With<caisseLightMove>(caisse, l => l.lightTransform = light.transform);
 		return caisse;
 	}
 
-	// A flying bonus or a bumper: a kinematic body moved by bonusMove.
+	// A flying bonus or a bumper: a kinematic body moved by bonusMove, tagged bonus (the lines skip it).
 	static GameObject Flying(string name, bool solid)
 	{
 		var go = GameObject.Prefab(name);
+		go.tag = "bonus";
 		go.AddComponent<Rigidbody2D>().isKinematic = true;
 		var circle = go.AddComponent<CircleCollider2D>();
 		circle.radius = 0.3f;

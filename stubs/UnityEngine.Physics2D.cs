@@ -24,6 +24,8 @@ namespace UnityEngine
 		[NonSerialized] internal Vector3 restPlace;
 		[NonSerialized] internal float restAngle;
 		[NonSerialized] internal int restStep;
+		[NonSerialized] internal Vector3 restAt;
+		[NonSerialized] internal float restAngleAt;
 
 		public void AddForce(Vector2 f) { force = force + f; }
 		public void AddTorque(float t) { torque += t; }
@@ -179,17 +181,23 @@ namespace UnityEngine
 			body.restPlace = other.transform.InverseTransformPoint(body.transform.position);
 			body.restAngle = body.transform.worldAngle - other.transform.worldAngle;
 			body.restStep = step;
+			body.restAt = body.transform.position;
+			body.restAngleAt = body.transform.worldAngle;
 		}
 
-		// Keeps a resting body where it lies on what holds it, that one first.
+		// Keeps a resting body where it lies on what holds it, that one first; a script that moved it set a new place.
 		static void Rest(Rigidbody2D rb)
 		{
 			if (rb.restOn is null || rb.restStep == step || !Moving(rb)) return;
 			rb.restStep = step;
 			var holder = rb.restOn.attachedRigidbody;
+			var support = rb.restOn.transform;
+			if ((rb.transform.position - rb.restAt).magnitude > 1e-5f) rb.restPlace = support.InverseTransformPoint(rb.transform.position);
+			if (Math.Abs(rb.transform.worldAngle - rb.restAngleAt) > 1e-3f) rb.restAngle = rb.transform.worldAngle - support.worldAngle;
 			if (holder is not null) Rest(holder);
-			rb.transform.position = rb.restOn.transform.TransformPoint(rb.restPlace);
-			rb.transform.eulerAngles = new Vector3(0f, 0f, rb.restOn.transform.worldAngle + rb.restAngle);
+			rb.transform.position = rb.restAt = support.TransformPoint(rb.restPlace);
+			rb.transform.eulerAngles = new Vector3(0f, 0f, support.worldAngle + rb.restAngle);
+			rb.restAngleAt = rb.transform.worldAngle;
 		}
 
 		static void Send(GameObject go, string message, object argument)
