@@ -124,4 +124,15 @@ public class GameTests
 		Assert.Equal(3, PlayerPrefs.GetInt("coinsNumber"));
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, MenuGameOver.screenshotFilename)));
 	}
+
+	[Fact]
+	public void AGameOverThatReachesTheLevelGoalOpensTheNextLevel()
+	{
+		Game.GameOver(74f);
+		Assert.Equal(0, PlayerPrefs.GetInt("level2unlocked"));
+		Assert.Null(GameObject.Find("affichageLevelUnlocked"));
+		Game.GameOver(75f);
+		Assert.Equal(1, PlayerPrefs.GetInt("level2unlocked"));
+		Assert.Equal("level 2", Game.Text("textLevelUnlocked"));
+	}
 }
