@@ -119,11 +119,11 @@ public class MenuTests
 	[Fact]
 	public void GameOverButtonsReplayHomeResetRateShareAndLeaderboard()
 	{
-		Game.GameOver(14f);
+		Game.GameOver(914f);
 		string board = Game.Output(() => Game.Press("MenuGameOver.GameCenterPressed"));
 		Assert.Contains("signed in", board);
-		Assert.Contains("leaderboard LEADERBOARD_ID_LEVEL_01: 14", Game.Output(() => Game.Press("MenuGameOver.GameCenterPressed")));
-		Assert.Contains("open: https://twitter.com/intent/tweet?text=Love%20to%20stack%21%20I%20just%20scored%2014", Game.Output(() => Game.Press("MenuGameOver.SharePressed")));
+		Assert.Contains("leaderboard LEADERBOARD_ID_LEVEL_01: 914", Game.Output(() => Game.Press("MenuGameOver.GameCenterPressed")));
+		Assert.Contains("open: https://twitter.com/intent/tweet?text=Love%20to%20stack%21%20I%20just%20scored%20914", Game.Output(() => Game.Press("MenuGameOver.SharePressed")));
 		Assert.Contains("open: https://play.google.com/store/apps/details?id=com.example.stackbuddies", Game.Output(() => Game.Press("MenuGameOver.RatePressed")));
 
 		Game.Press("MenuGameOver.PlayPressed");
