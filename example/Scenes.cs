@@ -169,6 +169,7 @@ public static class Scenes
 
 		var master = Make("N_master");
 		master.transform.position = new Vector3(0f, 5.21f, 0f);
+		master.AddComponent<AudioSource>();
 		var helicoRigid = master.AddComponent<Rigidbody2D>();
 		helicoRigid.gravityScale = 0f; helicoRigid.drag = 6f; helicoRigid.angularDrag = 6f;
 		With<helicoMove>(master, h =>
