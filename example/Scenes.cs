@@ -69,6 +69,13 @@ public static class Scenes
 		return type == typeof(GameObject) ? go : go.AddComponent(type);
 	}
 
+	static void Trigger(GameObject go, Vector2 size)
+	{
+		var box = go.AddComponent<BoxCollider2D>();
+		box.size = size;
+		box.isTrigger = true;
+	}
+
 	static T With<T>(GameObject go, Action<T> set = null) where T : Component
 	{
 		var c = go.AddComponent<T>();
@@ -92,8 +99,7 @@ public static class Scenes
 		With<affichageCoinPlusMove>(popUpCoin);
 		var caisses = new[] { Crate("caisse_01", popUpScore), Crate("caisse_02", popUpScore), Crate("caisse_03", popUpScore) };
 		var ligne = GameObject.Prefab("ligne");
-		ligne.AddComponent<BoxCollider2D>().size = new Vector2(8f, 0.1f);
-		ligne.GetComponent<BoxCollider2D>().isTrigger = true;
+		Trigger(ligne, new Vector2(8f, 0.1f));
 		ligne.AddComponent<SpriteRenderer>();
 		Make("affichageValeurBonus", ligne).AddComponent<SpriteRenderer>();
 		With<ligneBonusMove>(ligne);
@@ -152,8 +158,7 @@ public static class Scenes
 		var cameraComponent = camera.AddComponent<Camera>();
 		var loose = Make("detectLoose", camera);
 		loose.transform.localPosition = new Vector3(0f, -7.92f, 10f);
-		loose.AddComponent<BoxCollider2D>().size = new Vector2(40f, 1f);
-		loose.GetComponent<BoxCollider2D>().isTrigger = true;
+		Trigger(loose, new Vector2(40f, 1f));
 
 		var socle = Make("N_socle");
 		socle.tag = "socle";
@@ -255,8 +260,7 @@ public static class Scenes
 		});
 		var splash = Make("detectSplash");
 		splash.transform.position = new Vector3(0f, -1.5f, 0f);
-		splash.AddComponent<BoxCollider2D>().size = new Vector2(40f, 0.5f);
-		splash.GetComponent<BoxCollider2D>().isTrigger = true;
+		Trigger(splash, new Vector2(40f, 0.5f));
 		With<detectSplash>(splash, d => d.animMaster = animMaster);
 
 		With<nuageMove>(Make("nuage"));

@@ -135,8 +135,8 @@ namespace UnityEngine
 					if (a.isTrigger || b.isTrigger)
 					{
 						string message = before ? "OnTriggerStay2D" : "OnTriggerEnter2D";
-						Send(a.gameObject, message, b);
-						Send(b.gameObject, message, a);
+						a.gameObject.SendMessage(message, b);
+						b.gameObject.SendMessage(message, a);
 						continue;
 					}
 					if (ra?.restOn == b || rbB?.restOn == a) continue;
@@ -152,13 +152,13 @@ namespace UnityEngine
 		static void Collide(Rigidbody2D body, Collider2D mine, Collider2D other, Vector2 min, Vector2 max, Vector2 otherMin, Vector2 otherMax)
 		{
 			float lift = otherMax.y - min.y;
-			float side = Math.Min(max.x - otherMin.x, otherMax.x - min.x);
+			float left = max.x - otherMin.x, right = otherMax.x - min.x;
 			var otherBody = other.attachedRigidbody;
 			var relative = body.velocity - (otherBody is null ? Vector2.zero : otherBody.velocity);
 			var point = new Vector2((Math.Max(min.x, otherMin.x) + Math.Min(max.x, otherMax.x)) / 2f, otherMax.y);
 			// it stays on only with its centre over what it falls on; else it tips off sideways
 			float centre = (min.x + max.x) / 2f;
-			bool onto = min.y + max.y > otherMin.y + otherMax.y && lift <= side && centre >= otherMin.x && centre <= otherMax.x;
+			bool onto = min.y + max.y > otherMin.y + otherMax.y && lift <= Math.Min(left, right) && centre >= otherMin.x && centre <= otherMax.x;
 			if (onto)
 			{
 				body.transform.position = body.transform.position + new Vector3(0f, lift + 1e-4f, 0f);
@@ -167,14 +167,14 @@ namespace UnityEngine
 			}
 			else
 			{
-				float push = max.x - otherMin.x < otherMax.x - min.x ? -(max.x - otherMin.x) - 1e-4f : otherMax.x - min.x + 1e-4f;
+				float push = left < right ? -left - 1e-4f : right + 1e-4f;
 				body.transform.position = body.transform.position + new Vector3(push, 0f, 0f);
 				body.velocity = new Vector2(0f, body.velocity.y);
 				point = new Vector2(push < 0 ? otherMin.x : otherMax.x, (Math.Max(min.y, otherMin.y) + Math.Min(max.y, otherMax.y)) / 2f);
 			}
 			var contacts = new[] { new ContactPoint2D { point = point } };
-			Send(mine.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject, transform = other.transform, collider = other, relativeVelocity = relative, contacts = contacts });
-			Send(other.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = mine.gameObject, transform = mine.transform, collider = mine, relativeVelocity = relative, contacts = contacts });
+			mine.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject, transform = other.transform, collider = other, relativeVelocity = relative, contacts = contacts });
+			other.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = mine.gameObject, transform = mine.transform, collider = mine, relativeVelocity = relative, contacts = contacts });
 			if (!onto || body.destroyed || other.destroyed) return;
 			// the resting place is taken after the messages
 			body.restOn = other;
@@ -198,12 +198,6 @@ namespace UnityEngine
 			rb.transform.position = rb.restAt = support.TransformPoint(rb.restPlace);
 			rb.transform.eulerAngles = new Vector3(0f, 0f, support.worldAngle + rb.restAngle);
 			rb.restAngleAt = rb.transform.worldAngle;
-		}
-
-		static void Send(GameObject go, string message, object argument)
-		{
-			foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
-				if (!mb.destroyed) Engine.Call(mb, message, argument);
 		}
 	}
 }

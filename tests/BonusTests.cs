@@ -5,12 +5,6 @@ using Xunit;
 // Jobs 9, 10 and 11: bonus lines, bonuses on crates, flying bonuses.
 public class BonusTests
 {
-	static void StillBoat()
-	{
-		var socle = GameObject.Find("N_socle").GetComponent<socleMove>();
-		socle.amplitudeX = socle.amplitudeY = socle.amplitudeRotZ = 0f;
-	}
-
 	// Waits for the bonus of a hanging crate to light up, as the player does before tapping.
 	static void Lit(GameObject caisse)
 	{
@@ -23,7 +17,7 @@ public class BonusTests
 	public void ACrateSettledAcrossALineGivesItsBonusOnceAndTheGoalLineOpensTheNextLevel()
 	{
 		Game.Play();
-		StillBoat();
+		Game.StillBoat();
 		Game.Miss();
 		var caisse = Game.DropAt(Game.Socle);
 		float gained = 0f;
@@ -51,7 +45,7 @@ public class BonusTests
 	public void NowAndThenTheHangingCrateBlinksABonusThatALitDropTurnsOn()
 	{
 		Game.Play();
-		StillBoat();
+		Game.StillBoat();
 		var caisse = Game.DropAt(Game.Socle);
 		GameObject hanging = Game.Hanging();
 		for (int i = 0; i < 6 && hanging.transform.Find("affichageBonus").GetComponent<SpriteRenderer>().sprite == null; i++)
@@ -71,7 +65,7 @@ public class BonusTests
 		for (int kind = 0; kind < 6; kind++)
 		{
 			Game.Play();
-			StillBoat();
+			Game.StillBoat();
 			var below = Game.DropOn(Game.DropAt(Game.Socle));
 			if (kind == 2) Game.Miss(2f);
 			if (kind == 5) for (int i = 0; i < 4; i++) below = Game.DropOn(below);
@@ -108,7 +102,7 @@ public class BonusTests
 	public void FlyingBonusesAreOffInEveryLevelAndWorkWhenSwitchedOn()
 	{
 		Game.Play();
-		StillBoat();
+		Game.StillBoat();
 		gestionLevel.canBonus = false;
 		Score.caisseNbr = 30;
 		Score.score = 30f;

@@ -61,6 +61,15 @@ public static class Game
 	// Square on the crate below, centred.
 	public static GameObject DropOn(GameObject below, float wait = 1.5f) { return DropAt(below.transform.position.x, below.transform.eulerAngles.z, wait); }
 	public static GameObject Miss(float wait = 1.5f) { return DropAt(6f, 0f, wait); }
+	public static bool Active(string name) { return GameObject.Find(name) != null; }
+
+	// Stops the boat's sway, for landings that must be exact.
+	public static void StillBoat()
+	{
+		var socle = GameObject.Find("N_socle").GetComponent<socleMove>();
+		socle.amplitudeX = socle.amplitudeY = socle.amplitudeRotZ = 0f;
+	}
+
 	public static float Socle { get { return GameObject.Find("N_socle").transform.position.x; } }
 
 	public static void Press(string target) { Program.Press(target); }

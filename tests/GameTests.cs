@@ -7,12 +7,6 @@ using Xunit;
 // Jobs 1, 3 and 4: the start, a solo game, lives and the game over, and the rules they rest on.
 public class GameTests
 {
-	static void StillBoat()
-	{
-		var socle = GameObject.Find("N_socle").GetComponent<socleMove>();
-		socle.amplitudeX = socle.amplitudeY = socle.amplitudeRotZ = 0f;
-	}
-
 	[Fact]
 	public void LauncherOpensLevelOneTakesTheAdsFlagAndLoadsTheGame()
 	{
@@ -53,7 +47,7 @@ public class GameTests
 	public void PerfectLandingsRaiseTheComboUpToNineAndAnOffCentreLandingResetsIt()
 	{
 		Game.Play();
-		StillBoat();
+		Game.StillBoat();
 		var caisse = Game.DropAt(Game.Socle);
 		for (int i = 1; i <= 10; i++)
 		{
@@ -70,7 +64,7 @@ public class GameTests
 	public void ACrateSettledOnItsSideOrUpsideDownScoresFive()
 	{
 		Game.Play();
-		StillBoat();
+		Game.StillBoat();
 		float before = Score.score;
 		float away = GameObject.FindGameObjectsWithTag("caisse").First(c => c.transform.parent == null).transform.position.x > Game.Socle ? -1f : 1f;
 		Game.DropAt(Game.Socle + away * 0.9f, 90f);
@@ -83,7 +77,7 @@ public class GameTests
 	public void ACrateLocksOntoTheBoatOnceFourMoreAreDroppedAndTheHelicopterAndCameraRise()
 	{
 		Game.Play();
-		StillBoat();
+		Game.StillBoat();
 		float helico = helicoMove.hauteurRef, camera = Camera.main.transform.position.y;
 		var first = Game.DropAt(Game.Socle);
 		var caisse = first;

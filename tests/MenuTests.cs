@@ -6,8 +6,6 @@ using Xunit;
 // Jobs 2, 5, 13, 16 and 18: the main menu, the game-over menu's buttons, sound, characters, the second menu.
 public class MenuTests
 {
-	static bool Active(string name) { return GameObject.Find(name) != null; }
-
 	[Fact]
 	public void MainMenuShowsBestLevelAndCoinsAndLockedLevelsAskForThePreviousOne()
 	{
@@ -19,19 +17,19 @@ public class MenuTests
 		Assert.Equal(1, gestionLevel.level);
 		Assert.Equal("12", Game.Text("affichageBest"));
 		Assert.Equal("40", Game.Text("affichageCoins"));
-		Assert.True(Active("N_menu"));
+		Assert.True(Game.Active("N_menu"));
 
 		Game.Press("gestionMenuPrincipal.nextLevelPressed");
 		Game.Wait(0.04f);
 		Assert.Equal("at level 1", Game.Text("textLocked2"));
 		Assert.Equal(storePrice.BranovelUnlockLevel2Price, Game.Text("textUnlockLevelPrice"));
-		Assert.False(Active("N_menu"));
-		Assert.False(Active("N_socle"));
+		Assert.False(Game.Active("N_menu"));
+		Assert.False(Game.Active("N_socle"));
 
 		Game.Press("gestionMenuPrincipal.nextLevelPressed");
 		Game.Wait(0.04f);
 		Assert.Equal("at level 2", Game.Text("textLocked2"));
-		Assert.False(Active("boutonUnlockLevel"));
+		Assert.False(Game.Active("boutonUnlockLevel"));
 		for (int i = 0; i < 9; i++) { Game.Press("gestionMenuPrincipal.nextLevelPressed"); Game.Wait(0.04f); }
 		Assert.Equal(10, gestionLevel.level);
 	}
@@ -44,8 +42,8 @@ public class MenuTests
 		{
 			Game.Press("gestionMenuPrincipal.MultiPressed");
 			Assert.Equal(n, Score.playerNumber);
-			Assert.True(Active("boutonMulti" + n));
-			Assert.False(Active("boutonMulti" + (n - 1)));
+			Assert.True(Game.Active("boutonMulti" + n));
+			Assert.False(Game.Active("boutonMulti" + (n - 1)));
 		}
 		Game.Press("gestionMenuPrincipal.MultiPressed");
 		Assert.Equal(1, Score.playerNumber);
@@ -60,7 +58,7 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("switchSon"));
 		Assert.Contains("sound: menu", on);
 		Assert.Contains("music:", on);
-		Assert.True(Active("boutonSonOff"));
+		Assert.True(Game.Active("boutonSonOff"));
 		string play = Game.Output(() => { Game.Press("gestionMenuPrincipal.PlayPressed"); Game.Wait(0.1f); });
 		Assert.Contains("music: soundMusicGame", play);
 		Assert.Contains("sound: drop", play);
@@ -95,12 +93,12 @@ public class MenuTests
 	public void CharacterButtonCountsWhatTheCoinsBuyAndTheStackerWearsTheChosenOne()
 	{
 		Game.Start();
-		Assert.False(Active("pastille"));
+		Assert.False(Game.Active("pastille"));
 		PlayerPrefs.SetInt("coinsNumber", 160);
 		PlayerPrefs.SetInt("witchCharacter", 3);
 		Engine.LoadScene("game_01");
 		Game.Wait(0.04f);
-		Assert.True(Active("pastille"));
+		Assert.True(Game.Active("pastille"));
 		Assert.Equal("2", Game.Text("affichageNbr"));
 		Assert.Equal("perso3", GameObject.Find("affichagePerso").GetComponent<Image>().sprite.name);
 		var master = GameObject.Find("N_master");
@@ -127,7 +125,7 @@ public class MenuTests
 		Assert.Contains("open: https://play.google.com/store/apps/details?id=com.example.stackbuddies", Game.Output(() => Game.Press("MenuGameOver.RatePressed")));
 
 		Game.Press("MenuGameOver.PlayPressed");
-		Assert.True(Active("boutonSkip"));
+		Assert.True(Game.Active("boutonSkip"));
 		Game.Wait(0.5f);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("caisse"));
 		Game.Wait(1f);

@@ -6,8 +6,6 @@ using Xunit;
 // Jobs 6, 7, 14, 15 and 17: the free continue, pause, No Ads, ads and the back key.
 public class PauseAndAdsTests
 {
-	static bool Active(string name) { return GameObject.Find(name) != null; }
-
 	[Fact]
 	public void PauseFreezesTheGameAndPlayResumesIt()
 	{
@@ -17,8 +15,8 @@ public class PauseAndAdsTests
 		Game.Press("MenuOnGame.PausePressed");
 		Game.Wait(1.5f);
 		Assert.True(Score.pause);
-		Assert.True(Active("MenuPause(Clone)"));
-		Assert.False(Active("N_GUI"));
+		Assert.True(Game.Active("MenuPause(Clone)"));
+		Assert.False(Game.Active("N_GUI"));
 		Assert.True(falling.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal(10f, Camera.main.orthographicSize);
 		Assert.False(GameObject.Find("musicBackground").GetComponent<AudioSource>().isPlaying);
@@ -28,8 +26,8 @@ public class PauseAndAdsTests
 		Game.Press("menuPause.PlayPressed");
 		Game.Wait(1.6f);
 		Assert.False(Score.pause);
-		Assert.False(Active("MenuPause(Clone)"));
-		Assert.True(Active("N_GUI"));
+		Assert.False(Game.Active("MenuPause(Clone)"));
+		Assert.True(Game.Active("N_GUI"));
 		Assert.False(falling.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal(5f, Camera.main.orthographicSize, 2);
 		Assert.Equal(2f, Score.score);
@@ -51,7 +49,7 @@ public class PauseAndAdsTests
 		Game.Press("menuPause.HomePressed");
 		Game.Wait(0.04f);
 		Assert.False(Score.isPlaying);
-		Assert.True(Active("N_menu"));
+		Assert.True(Game.Active("N_menu"));
 	}
 
 	[Fact]
@@ -64,7 +62,7 @@ public class PauseAndAdsTests
 		Engine.PressKey(KeyCode.Escape);
 		Game.Wait(0.02f);
 		Assert.True(Score.pause);
-		Assert.True(Active("MenuPause(Clone)"));
+		Assert.True(Game.Active("MenuPause(Clone)"));
 		Engine.PressKey(KeyCode.Escape);
 		Game.Wait(0.02f);
 		Assert.False(Score.pause);
@@ -72,7 +70,7 @@ public class PauseAndAdsTests
 		Engine.ApplicationPause(true);
 		Assert.True(Score.pause);
 		Game.Wait(0.02f);
-		Assert.True(Active("MenuPause(Clone)"));
+		Assert.True(Game.Active("MenuPause(Clone)"));
 
 		Game.GameOver();
 		Engine.PressKey(KeyCode.Escape);
@@ -87,11 +85,11 @@ public class PauseAndAdsTests
 		Game.Start();
 		Game.Press("gestionMenuPrincipal.NoAdsPressed");
 		Game.Wait(0.04f);
-		Assert.True(Active("bouttonBuy"));
+		Assert.True(Game.Active("bouttonBuy"));
 		Assert.Equal(storePrice.Branovel_NoAdsPrice, Game.Text("prixNoAds"));
-		Assert.False(Active("thinkAnim"));
+		Assert.False(Game.Active("thinkAnim"));
 		Assert.Contains("////////purchaseFailedEvent", Game.Output(() => Game.Press("menuNoAds.BuyPressed")));
-		Assert.False(Active("thinkAnim"));
+		Assert.False(Game.Active("thinkAnim"));
 		Assert.Equal(0, PlayerPrefs.GetInt("noAdsBought"));
 		Assert.True(Launcher.canShowAds);
 
@@ -146,7 +144,7 @@ public class PauseAndAdsTests
 	{
 		Assert.NotNull(FreeContinue(1));
 		Game.Wait(5f);
-		Assert.True(Active("boutonWatch"));
+		Assert.True(Game.Active("boutonWatch"));
 		Assert.Null(GameObject.Find("menuGameOver(Clone)"));
 		Game.Press("menuFreeContinue.WatchPressed");
 		Game.Wait(1.5f);
@@ -165,7 +163,7 @@ public class PauseAndAdsTests
 	{
 		Assert.NotNull(FreeContinue(2024));
 		Game.Wait(5f);
-		Assert.False(Active("boutonWatch"));
+		Assert.False(Game.Active("boutonWatch"));
 		Assert.Null(GameObject.Find("menuFreeContinue(Clone)"));
 		Assert.True(Score.gameOver);
 		Assert.NotNull(GameObject.Find("menuGameOver(Clone)"));
