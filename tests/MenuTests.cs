@@ -151,10 +151,10 @@ public class MenuTests
 	[Fact]
 	public void SecondMenuShowsTheBestScoreCountsPlayersAndPlays()
 	{
-		Game.GameOver();
+		Game.GameOver(9f);
 		Game.Press("MenuGameOver.HomePressed");
 		Game.Wait(0.04f);
-		Assert.Equal("0", Game.Text("affichageBest"));
+		Assert.Equal("9", Game.Text("affichageBest"));
 		Assert.Equal("players1", GameObject.Find("cadreNumberPlayer").GetComponent<Image>().sprite.name);
 		Game.Press("MenuPrincipal.MoinsPressed");
 		Assert.Equal("players5", GameObject.Find("cadreNumberPlayer").GetComponent<Image>().sprite.name);

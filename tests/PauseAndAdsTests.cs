@@ -16,6 +16,7 @@ public class PauseAndAdsTests
 		Game.Wait(1.5f);
 		Assert.True(Score.pause);
 		Assert.True(Game.Active("MenuPause(Clone)"));
+		Assert.Null(Game.Hanging());
 		Assert.False(Game.Active("N_GUI"));
 		Assert.True(falling.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal(10f, Camera.main.orthographicSize);
@@ -31,6 +32,7 @@ public class PauseAndAdsTests
 		Assert.False(falling.GetComponent<Rigidbody2D>().isKinematic);
 		Assert.Equal(5f, Camera.main.orthographicSize, 2);
 		Assert.Equal(2f, Score.score);
+		Assert.NotNull(Game.Hanging());
 	}
 
 	[Fact]
@@ -134,10 +136,15 @@ public class PauseAndAdsTests
 		Game.Press("gestionMenuPrincipal.PlayPressed");
 		Game.Wait(2f);
 		Score.score = 12f;
-		for (int i = 0; i < 3; i++) Game.Miss();
+		for (int i = 0; i < 2; i++) Game.Miss();
+		Game.Miss(1.2f);
+		falling = Game.Miss(1f);
 		Game.Wait(1f);
 		return GameObject.Find("menuFreeContinue(Clone)");
 	}
+
+	// dropped just before the third miss ends the game: still falling, too slowly for the game over to take it
+	static GameObject falling;
 
 	[Fact]
 	public void AWonRouletteOffersTheAdWhichGivesALifeBackAndResumesTheGame()
@@ -147,8 +154,9 @@ public class PauseAndAdsTests
 		Assert.True(Game.Active("boutonWatch"));
 		Assert.Null(GameObject.Find("menuGameOver(Clone)"));
 		Game.Press("menuFreeContinue.WatchPressed");
-		Game.Wait(1.5f);
+		Game.Wait(2f);
 		Assert.Null(GameObject.Find("menuFreeContinue(Clone)"));
+		Assert.True(falling == null);
 		Assert.Equal(1, Score.vie);
 		Assert.False(Score.pause);
 		Assert.False(Score.gameOver);

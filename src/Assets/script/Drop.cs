@@ -45,7 +45,13 @@ public class Drop : MonoBehaviour
 
 	public virtual IEnumerator nextBloc ()
 	{
-		yield return new WaitForSeconds(delaiNouvelleCaisse);
+		// the delay runs only while the game is not paused
+		float attente = 0;
+		while(attente < delaiNouvelleCaisse)
+		{
+			yield return null;
+			if(!Score.pause) attente += Time.deltaTime;
+		}
 		getNewBloc();
 	}
 }

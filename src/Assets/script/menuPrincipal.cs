@@ -18,8 +18,8 @@ public class MenuPrincipal : MonoBehaviour
 
 	void Awake()
 	{
-		affichageBest.text = PlayerPrefs.GetInt("highScore").ToString();
-		affichageBest2.text = PlayerPrefs.GetInt("highScore").ToString();
+		affichageBest.text = PlayerPrefs.GetInt("highScoreLevel"+gestionLevel.level).ToString();
+		affichageBest2.text = PlayerPrefs.GetInt("highScoreLevel"+gestionLevel.level).ToString();
 		if(Score.playerNumber==0) Score.playerNumber = 1 ;
 		cadreNumberPlayer.sprite = listSpriteNumberPlayer[Score.playerNumber] ;
 	}

@@ -208,7 +208,7 @@ public class menuFreeContinue : MonoBehaviour {
         sonComponent.playFreeContinue();
         yield return new WaitForSeconds(0.4f);
         musicComponent.PlayMusicGame();
-        StartCoroutine(scoreComponent.useFreeContinue());
+        scoreComponent.StartCoroutine(scoreComponent.useFreeContinue());
         Destroy(gameObject);
     }
 
