@@ -132,7 +132,7 @@ public static class Scenes
 			m.boutonSkip = Picture("boutonSkip", menuGameOver, false);
 		});
 		var menuGameOverMulti = GameObject.Prefab("menuGameOverMulti");
-		var sparks = Make("sparks", menuGameOverMulti, false);
+		var sparks = GameObject.Prefab("sparks");
 		sparks.AddComponent<SpriteRenderer>();
 		With<MenuGameOverMulti>(menuGameOverMulti, m => { m.sparks = sparks; m.boutonSkip = Picture("boutonSkip", menuGameOverMulti, false); });
 		var menuFreeContinue = GameObject.Prefab("menuFreeContinue");
@@ -190,8 +190,9 @@ public static class Scenes
 		sons.AddComponent<AudioSource>();
 		With<Sons>(sons);
 		var music = Make("musicBackground");
-		music.AddComponent<AudioSource>();
+		var musicSource = music.AddComponent<AudioSource>();
 		var musicComponent = With<musicBackground>(music);
+		musicSource.clip = musicComponent.soundMusicMenuMain;
 
 		// HUD, menu and multiplayer portraits
 		var gui = Make("N_GUI", null, false);

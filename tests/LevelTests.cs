@@ -70,7 +70,7 @@ public class LevelTests
 		while (GameObject.Find("menuGameOverMulti(Clone)") == null) Game.Wait(0.02f);
 		Game.Wait(0.6f);
 		Assert.Equal("spriteWinnerList1", GameObject.Find("spriteWinner").GetComponent<Image>().sprite.name);
-		Assert.Contains(Engine.SceneObjects(), g => g.name == "sparks(Clone)");
+		Assert.Equal(6, Engine.SceneObjects().Count(g => g.name == "sparks(Clone)" && g.activeInHierarchy));
 		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, MenuGameOver.screenshotFilename)));
 		Assert.Contains("playing%20with%203%20players", Game.Output(() => Game.Press("MenuGameOverMulti.SharePressed")));
 		Game.Press("MenuGameOverMulti.PlayPressed");

@@ -57,7 +57,7 @@ public class MenuTests
 		string on = Game.Output(() => Game.Press("gestionMenuPrincipal.SoundOnPressed"));
 		Assert.Equal(1, PlayerPrefs.GetInt("switchSon"));
 		Assert.Contains("sound: menu", on);
-		Assert.Contains("music:", on);
+		Assert.Contains("music: soundMusicMenuMain", on);
 		Assert.True(Game.Active("boutonSonOff"));
 		string play = Game.Output(() => { Game.Press("gestionMenuPrincipal.PlayPressed"); Game.Wait(0.1f); });
 		Assert.Contains("music: soundMusicGame", play);
