@@ -1,8 +1,9 @@
 // Stand-in for Unity's 2D physics, not a physics engine: gravity, forces and drag on bodies that are not
-// kinematic, overlaps of world bounds, trigger and contact messages, and rest. A body that falls onto a
-// solid collider is lifted out onto it, stopped, and then keeps its place and angle relative to it (as
-// friction would) until that collider is gone; one that hits a side, or whose centre is not over it, is pushed out sideways. Left out:
-// bounce, friction, torque from contacts, joints, layers, continuous collision, exact shapes.
+// kinematic, overlaps of world bounds (of the circle itself for circles), trigger messages, contact messages
+// once as a contact begins, and rest. A body that falls onto a solid collider is lifted out onto it, stopped,
+// and then keeps its place and angle relative to it (as friction would) until that collider is gone; one that
+// hits a side, or whose centre is not over it, is pushed out sideways. Left out: bounce, friction, torque from
+// contacts, joints, layers, continuous collision, exact shapes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,6 +48,7 @@ namespace UnityEngine
 			}
 		}
 		internal virtual (Vector2 min, Vector2 max) Bounds() { var c = transform.TransformPoint(offset); return (c, c); }
+		internal virtual bool Reaches(Vector2 min, Vector2 max, float near) { return true; }
 	}
 
 	public sealed class BoxCollider2D : Collider2D
@@ -69,6 +71,14 @@ namespace UnityEngine
 			var s = transform.lossyScale;
 			float r = radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y));
 			return (new Vector2(c.x - r, c.y - r), new Vector2(c.x + r, c.y + r));
+		}
+		// a box's corner reaches the circle only within its radius
+		internal override bool Reaches(Vector2 min, Vector2 max, float near)
+		{
+			var (bmin, bmax) = Bounds();
+			var c = (bmin + bmax) * 0.5f;
+			float dx = Math.Max(min.x - c.x, Math.Max(0f, c.x - max.x)), dy = Math.Max(min.y - c.y, Math.Max(0f, c.y - max.y));
+			return dx * dx + dy * dy < (bmax.x - c.x + near) * (bmax.x - c.x + near);
 		}
 	}
 
@@ -128,28 +138,37 @@ namespace UnityEngine
 					if (ra is null && rbB is null) continue;
 					var (minA, maxA) = a.Bounds();
 					var (minB, maxB) = b.Bounds();
-					if (minA.x >= maxB.x || minB.x >= maxA.x || minA.y >= maxB.y || minB.y >= maxA.y) continue;
 					var pair = (a, b);
-					now.Add(pair);
-					bool before = touching.Contains(pair);
-					if (a.isTrigger || b.isTrigger)
+					bool before = touching.Contains(pair), trigger = a.isTrigger || b.isTrigger;
+					bool overlap = Overlap(a, b, minA, maxA, minB, maxB, 0f);
+					// solids a hair's breadth apart, as pushing them out leaves them, are still in contact
+					if (!overlap && (trigger || !before || !Overlap(a, b, minA, maxA, minB, maxB, 0.01f))) continue;
+					if (trigger)
 					{
+						now.Add(pair);
 						string message = before ? "OnTriggerStay2D" : "OnTriggerEnter2D";
 						a.gameObject.SendMessage(message, b);
 						b.gameObject.SendMessage(message, a);
 						continue;
 					}
-					if (ra?.restOn == b || rbB?.restOn == a) continue;
 					// the body that moves onto the other: the one not kinematic, the higher one when both move
 					bool aMoves = Moving(ra) && (!Moving(rbB) || minA.y + maxA.y >= minB.y + maxB.y);
 					if (!aMoves && !Moving(rbB)) continue;
-					if (aMoves) Collide(ra, a, b, minA, maxA, minB, maxB);
-					else Collide(rbB, b, a, minB, maxB, minA, maxA);
+					now.Add(pair);
+					if (!overlap || ra?.restOn == b || rbB?.restOn == a) continue;
+					if (aMoves) Collide(ra, a, b, minA, maxA, minB, maxB, !before);
+					else Collide(rbB, b, a, minB, maxB, minA, maxA, !before);
 				}
 			touching = now;
 		}
 
-		static void Collide(Rigidbody2D body, Collider2D mine, Collider2D other, Vector2 min, Vector2 max, Vector2 otherMin, Vector2 otherMax)
+		static bool Overlap(Collider2D a, Collider2D b, Vector2 minA, Vector2 maxA, Vector2 minB, Vector2 maxB, float near)
+		{
+			return minA.x < maxB.x + near && minB.x < maxA.x + near && minA.y < maxB.y + near && minB.y < maxA.y + near && a.Reaches(minB, maxB, near) && b.Reaches(minA, maxA, near);
+		}
+
+		// Pushes the body out of the other; the messages go only when the contact begins.
+		static void Collide(Rigidbody2D body, Collider2D mine, Collider2D other, Vector2 min, Vector2 max, Vector2 otherMin, Vector2 otherMax, bool begins)
 		{
 			float lift = otherMax.y - min.y;
 			float left = max.x - otherMin.x, right = otherMax.x - min.x;
@@ -173,8 +192,8 @@ namespace UnityEngine
 				point = new Vector2(push < 0 ? otherMin.x : otherMax.x, (Math.Max(min.y, otherMin.y) + Math.Min(max.y, otherMax.y)) / 2f);
 			}
 			var contacts = new[] { new ContactPoint2D { point = point } };
-			mine.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject, transform = other.transform, collider = other, relativeVelocity = relative, contacts = contacts });
-			other.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = mine.gameObject, transform = mine.transform, collider = mine, relativeVelocity = relative, contacts = contacts });
+			if (begins) mine.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject, transform = other.transform, collider = other, relativeVelocity = relative, contacts = contacts });
+			if (begins) other.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = mine.gameObject, transform = mine.transform, collider = mine, relativeVelocity = relative, contacts = contacts });
 			if (!onto || body.destroyed || other.destroyed) return;
 			// the resting place is taken after the messages
 			body.restOn = other;
