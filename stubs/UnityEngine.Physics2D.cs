@@ -192,8 +192,11 @@ namespace UnityEngine
 				point = new Vector2(push < 0 ? otherMin.x : otherMax.x, (Math.Max(min.y, otherMin.y) + Math.Min(max.y, otherMax.y)) / 2f);
 			}
 			var contacts = new[] { new ContactPoint2D { point = point } };
-			if (begins) mine.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject, transform = other.transform, collider = other, relativeVelocity = relative, contacts = contacts });
-			if (begins) other.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = mine.gameObject, transform = mine.transform, collider = mine, relativeVelocity = relative, contacts = contacts });
+			if (begins)
+			{
+				mine.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = other.gameObject, transform = other.transform, collider = other, relativeVelocity = relative, contacts = contacts });
+				other.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = mine.gameObject, transform = mine.transform, collider = mine, relativeVelocity = relative, contacts = contacts });
+			}
 			if (!onto || body.destroyed || other.destroyed) return;
 			// the resting place is taken after the messages
 			body.restOn = other;

@@ -138,13 +138,13 @@ public class PauseAndAdsTests
 		Score.score = 12f;
 		for (int i = 0; i < 2; i++) Game.Miss();
 		Game.Miss(1.2f);
-		falling = Game.Miss(1f);
+		fallingAtGameOver = Game.Miss(1f);
 		Game.Wait(1f);
 		return GameObject.Find("menuFreeContinue(Clone)");
 	}
 
 	// dropped just before the third miss ends the game: still falling, too slowly for the game over to take it
-	static GameObject falling;
+	static GameObject fallingAtGameOver;
 
 	[Fact]
 	public void AWonRouletteOffersTheAdWhichGivesALifeBackAndResumesTheGame()
@@ -156,7 +156,7 @@ public class PauseAndAdsTests
 		Game.Press("menuFreeContinue.WatchPressed");
 		Game.Wait(2f);
 		Assert.Null(GameObject.Find("menuFreeContinue(Clone)"));
-		Assert.True(falling == null);
+		Assert.True(fallingAtGameOver == null);
 		Assert.Equal(1, Score.vie);
 		Assert.False(Score.pause);
 		Assert.False(Score.gameOver);
