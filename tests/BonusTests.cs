@@ -90,8 +90,10 @@ public class BonusTests
 				case 3: Assert.Equal(below.transform.position.x, caisse.transform.position.x, 3); break;
 				case 4: Assert.Equal("caisseLocked", caisse.tag); break;
 				case 5:
+					Game.Wait(1f);
 					Assert.True(below == null);
-					Assert.True(Score.score >= score + 2);
+					Assert.True(caisse == null);
+					Assert.True(Score.score >= score + 5);
 					break;
 			}
 			if (kind != 1) Assert.Equal(dropped + 1, Score.dropped);
@@ -116,15 +118,12 @@ public class BonusTests
 		gestionLevel.canBonusVolant = false;
 		Game.Miss();
 
-		var volants = GameObject.Find("N_gestion").GetComponent<creaBonusVolant>().bonus;
-		var caisses = new GameObject[volants.Length];
-		for (int k = 0; k < volants.Length; k++)
+		var caisses = new GameObject[6];
+		for (int k = 0; k < caisses.Length; k++)
 		{
 			int vie = Score.vie, dropped = Score.dropped;
 			float score = Score.score;
-			var volant = (GameObject)Object.Instantiate(volants[k], Vector3.zero, Quaternion.identity);
-			volant.GetComponent<bonusMove>().frequencePos = Vector3.zero;
-			Game.Wait(0.1f);
+			var volant = Game.Flying(k, Vector3.zero);
 			caisses[k] = Game.DropAt(volant.transform.position.x, 0f, 2.5f);
 			Assert.True(volant == null);
 			if (k == 1) Assert.Equal((dropped + 4, score + 4f), (Score.dropped, Score.score));

@@ -37,12 +37,12 @@ public static class Game
 	}
 
 	// Three misses, then the game-over menu.
-	public static void GameOver(float score = 0f)
+	public static void GameOver(float score = 0f, float wait = 3f)
 	{
 		Play();
 		Score.score = score;
 		for (int i = 0; i < 3; i++) Miss(i < 2 ? 0.5f : 1.5f);
-		Wait(3f);
+		Wait(wait);
 	}
 
 	public static GameObject Hanging() { return GameObject.FindGameObjectsWithTag("caisse").FirstOrDefault(c => c.transform.parent == helicoMove.PersoTransform); }
@@ -68,6 +68,15 @@ public static class Game
 	{
 		var socle = GameObject.Find("N_socle").GetComponent<socleMove>();
 		socle.amplitudeX = socle.amplitudeY = socle.amplitudeRotZ = 0f;
+	}
+
+	// Flying bonus k of the scene's list, made at a place and kept still there.
+	public static GameObject Flying(int k, Vector3 at)
+	{
+		var volant = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("N_gestion").GetComponent<creaBonusVolant>().bonus[k], at, Quaternion.identity);
+		volant.GetComponent<bonusMove>().frequencePos = Vector3.zero;
+		Wait(0.1f);
+		return volant;
 	}
 
 	public static float Socle { get { return GameObject.Find("N_socle").transform.position.x; } }

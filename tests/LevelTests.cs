@@ -77,6 +77,14 @@ public class LevelTests
 		Game.Wait(1f);
 		Assert.Equal(0, Score.dropped);
 		Assert.Equal(3, Score.playerNumber);
+
+		// a crate that puts the next player out on a flying bonus, then misses the boat, is still taken by the sea
+		Game.Press("gestionMenuPrincipal.PlayPressed");
+		Game.Wait(2f);
+		Game.Flying(5, new Vector3(5f, 0f, 0f));
+		var caisse = Game.Miss(2f);
+		Assert.True(Score.playerDead[2]);
+		Assert.True(caisse == null);
 	}
 
 	[Fact]

@@ -209,7 +209,7 @@ public class bonusOnCaisseMaster : MonoBehaviour
 				{
 					nbrFired++;
 					sonComponent.PlayMarteau();
-					if (nbrFired == 1)
+					if (nbrFired == 1 || ResultInstanceScore == null)
 					{
 						ResultInstanceScore = (GameObject)Instantiate(affichagePlus, PersoTransform.position + new Vector3(1.2f, 0.3f, 0f), Quaternion.identity);
 						Destroy(ResultInstanceScore, 1f);

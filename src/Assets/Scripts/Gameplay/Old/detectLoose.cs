@@ -24,6 +24,7 @@ public class detectLoose : MonoBehaviour {
 		if(!Score.gameOver){
 			if (other.gameObject.tag == "caisse") {
 
+				ResultInstance = null;
 				if(!Score.isMulti){
 				ResultInstance = (GameObject) Instantiate (affichageMort, new Vector3 (Mathf.Sign(other.transform.position.x)*2f, cameraTransform.position.y-3+Mathf.Lerp(3.25f, 0f, Score.vie/3f), 0f), Quaternion.identity);
 				((Animator)ResultInstance.GetComponent(typeof(Animator))).Play(animMortList[Score.vie]);
@@ -31,10 +32,12 @@ public class detectLoose : MonoBehaviour {
 					ResultInstance = (GameObject) Instantiate (affichageMortMulti[Score.playerTurn], new Vector3 (Mathf.Sign(other.transform.position.x)*2f, cameraTransform.position.y-3f, 0f), Quaternion.identity);
 				}
 
+				if(ResultInstance){
 				iTween.ScaleFrom(ResultInstance, iTween.Hash("x",1.5f,"y",1.5f, "time", 0.8f, "easeType", "easeOutElastic"));
 				iTween.MoveTo(ResultInstance, iTween.Hash("y", ResultInstance.transform.position.y+1.5f, "time", 1.2f, "easeType", "easeOutExpo"));
 				
 				Destroy(ResultInstance,2f);
+				}
 				
 				if(isSplash==true){
 				ResultInstance = (GameObject) Instantiate (splash, other.transform.position, Quaternion.identity);
