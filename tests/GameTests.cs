@@ -89,6 +89,16 @@ public class GameTests
 		Assert.True(Score.hauteurCaisseLocked > 1f);
 		Assert.True(helicoMove.hauteurRef > helico + 1f);
 		Assert.True(Camera.main.transform.position.y > camera);
+
+		// after a flying duplicate the drops count ahead of the crates, so the next crate but one is in the lock
+		// range at once: it still does not lock while it tips off the boat's end
+		Game.Play();
+		Game.StillBoat();
+		Game.DropAt(Game.Flying(1, Vector3.zero).transform.position.x, 0f, 2.5f);
+		var tipping = Game.DropAt(Game.Socle - 1.8f, 0f, 0.5f);
+		Game.DropAt(Game.Socle);
+		Assert.Equal("caisseKilled", tipping.tag);
+		Assert.Equal(2, Score.vie);
 	}
 
 	[Fact]

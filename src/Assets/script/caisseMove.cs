@@ -28,6 +28,8 @@ public class caisseMove : MonoBehaviour
 	private Vector3 relativeVelocity;
 	private Vector3 oldRelativeRotation;
 	private Vector3 relativeAngularVelocity;
+	private Vector3 oldRelativePositionBonus;
+	private Vector3 oldRelativeRotationBonus;
 	private float tmpDebug;
 	private Score scoreComponent;
 	private Sons sonComponent;
@@ -76,10 +78,10 @@ public class caisseMove : MonoBehaviour
 			timing=timing+Time.deltaTime;
 			if(Score.isMulti==false && nbrImpact>0 && bonusChecked==false)
 			{
-				relativeVelocity=(bateau.InverseTransformPoint(PersoTransform.position)-oldRelativePosition)/Time.deltaTime;
-				oldRelativePosition=bateau.InverseTransformPoint(PersoTransform.position);
-				relativeAngularVelocity=(bateau.InverseTransformDirection(PersoTransform.up)-oldRelativeRotation)/Time.deltaTime;
-				oldRelativeRotation=bateau.InverseTransformDirection(PersoTransform.up);
+				relativeVelocity=(bateau.InverseTransformPoint(PersoTransform.position)-oldRelativePositionBonus)/Time.deltaTime;
+				oldRelativePositionBonus=bateau.InverseTransformPoint(PersoTransform.position);
+				relativeAngularVelocity=(bateau.InverseTransformDirection(PersoTransform.up)-oldRelativeRotationBonus)/Time.deltaTime;
+				oldRelativeRotationBonus=bateau.InverseTransformDirection(PersoTransform.up);
 
 				if(relativeVelocity.magnitude<0.01f && relativeAngularVelocity.magnitude<0.01f)
 				{
