@@ -132,6 +132,13 @@ public class MenuTests
 		Assert.Equal("game_01", Engine.sceneName);
 		Assert.False(Score.gameOver);
 
+		// Play as soon as the menu shows, before the coins are counted
+		Game.GameOver(0f, 0f);
+		while (GameObject.Find("menuGameOver(Clone)") == null) Game.Wait(0.02f);
+		Game.Press("MenuGameOver.PlayPressed");
+		Game.Wait(2f);
+		Assert.False(Score.gameOver);
+
 		Game.GameOver();
 		Game.Press("MenuGameOver.SkipPressed");
 		Game.Wait(0.04f);

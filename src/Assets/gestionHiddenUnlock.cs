@@ -117,7 +117,7 @@ public class MenuGameOverMulti : MonoBehaviour
 			Debug.LogError ("there is no screenshot avaialable at path: " + path);
 		} else {
 
-				TwitterWrapper.ShareScore("#StackBuddies! Because playing with " + Score.playerNumber + " players is always better.", "http://stackbuddies-games.example/stackbuddies", null);
+				TwitterWrapper.ShareScore("#StackBuddies! Because playing with " + Score.playerNumber + " players is always better.", "http://stackbuddies-games.example/stackbuddies", path);
 
 		}
 

@@ -127,7 +127,7 @@ public class MenuGameOver : MonoBehaviour{
 		{
 		
 			StartCoroutine (updateCoinsDisplay());
-			ResultInstance = Instantiate(affichageCoinsPlus,caisse.transform.position,Quaternion.identity) as GameObject;
+			if(caisse) ResultInstance = Instantiate(affichageCoinsPlus,caisse.transform.position,Quaternion.identity) as GameObject;
 			yield return new WaitForSeconds(0.04f);	
 		
 		}
@@ -136,7 +136,7 @@ public class MenuGameOver : MonoBehaviour{
 		{
 
 			StartCoroutine (updateCoinsDisplay());
-			ResultInstance = Instantiate(affichageCoinsPlus,caisse.transform.position,Quaternion.identity) as GameObject;
+			if(caisse) ResultInstance = Instantiate(affichageCoinsPlus,caisse.transform.position,Quaternion.identity) as GameObject;
 			yield return new WaitForSeconds(0.04f);	
 
 		}
@@ -285,11 +285,14 @@ public class MenuGameOver : MonoBehaviour{
 			return;
 		}		
 		
-		TwitterWrapper.ShareScore(@"Love to stack! I just scored "+Score.score+" in #StackBuddies","http://stackgame.example/stackbuddies",null);
+		TwitterWrapper.ShareScore(@"Love to stack! I just scored "+Score.score+" in #StackBuddies","http://stackgame.example/stackbuddies",filePath);
 	}
 
 	
 	public virtual  IEnumerator exlosionBricks (){
+
+		// the crate lists are filled by coinsCount
+		while(caisseList == null) yield return null;
 
 		foreach (GameObject caisse in caisseList)
 		{
