@@ -167,7 +167,7 @@ public class PauseAndAdsTests
 	}
 
 	[Fact]
-	public void ALostRouletteOrNoGoesOnToTheGameOverMenu()
+	public void ALostRouletteNoOrAnAdClosedBeforeItsEndGoesOnToTheGameOverMenu()
 	{
 		Assert.NotNull(FreeContinue(2024));
 		Game.Wait(5f);
@@ -181,5 +181,14 @@ public class PauseAndAdsTests
 		Game.Wait(0.04f);
 		Assert.Null(GameObject.Find("menuFreeContinue(Clone)"));
 		Assert.NotNull(GameObject.Find("menuGameOver(Clone)"));
+
+		Assert.NotNull(FreeContinue(1));
+		Game.Wait(5f);
+		HZIncentivizedAd.closedBeforeTheEnd = true;
+		Game.Press("menuFreeContinue.WatchPressed");
+		Game.Wait(0.04f);
+		Assert.Null(GameObject.Find("menuFreeContinue(Clone)"));
+		Assert.NotNull(GameObject.Find("menuGameOver(Clone)"));
+		Assert.Equal(0, Score.vie);
 	}
 }

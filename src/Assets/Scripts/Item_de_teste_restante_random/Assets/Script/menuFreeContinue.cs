@@ -36,6 +36,7 @@ public class menuFreeContinue : MonoBehaviour {
     GameObject wichCase;
 
     bool isWaitForClose;
+    bool turnIsCompleted;
     public bool adHidden;
 
     int caseNumber;
@@ -55,6 +56,12 @@ public class menuFreeContinue : MonoBehaviour {
                 }
                 else
                 { isWaitForClose = true; }
+            }
+            if (adState == "incentivized_result_incomplete" || adState == "failed")
+            {
+                musicComponent.PlayMusicGameOver();
+                scoreComponent.dismissFreeContinue();
+                Destroy(gameObject);
             }
             if (adState == "hide")
             {
@@ -149,6 +156,9 @@ public class menuFreeContinue : MonoBehaviour {
 
     public IEnumerator turnCompleted()
     {
+        // both tweens of the spin call it: the first one acts
+        if (turnIsCompleted) yield break;
+        turnIsCompleted = true;
         if (isWin == true)
         {
 
