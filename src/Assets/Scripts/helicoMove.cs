@@ -59,6 +59,7 @@ public class helicoMove : MonoBehaviour
         {
             // Time pos & rot
             timing += Time.deltaTime;
+            timing2 += Time.deltaTime;
 
             // UPDATE LES ACCES PAR RAPPOET A LA VITESS ET AU RESULTAT
             frequenceGeneral += (Mathf.Lerp(1f, 1.15f, Score.dropped / 150f) - frequenceGeneral) * Time.deltaTime * 0.25f;

@@ -33,8 +33,8 @@ public class affichageScoreGeneral : MonoBehaviour
 	public virtual void animationScale ( float value  )
 	{
 		spriteScore.transform.localScale= new Vector3(value*0.1f,value*0.1f,spriteScore.transform.localScale.z);
-		hauteurRef=hauteurRef+((value-1)*0.5f);
-		PersoTransform.localPosition= new Vector3(PersoTransform.localPosition.x, hauteurRef, PersoTransform.localPosition.z);
+		float hauteur=hauteurRef+((value-1)*0.5f);
+		PersoTransform.localPosition= new Vector3(PersoTransform.localPosition.x, hauteur, PersoTransform.localPosition.z);
 	}
 
 	public virtual void goOut (  )
