@@ -118,7 +118,7 @@ public class BonusTests
 		gestionLevel.canBonusVolant = false;
 		Game.Miss();
 
-		var caisses = new GameObject[6];
+		var caisses = new GameObject[GameObject.Find("N_gestion").GetComponent<creaBonusVolant>().bonus.Length];
 		for (int k = 0; k < caisses.Length; k++)
 		{
 			int vie = Score.vie, dropped = Score.dropped;
