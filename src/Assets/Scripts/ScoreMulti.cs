@@ -133,7 +133,6 @@ public partial class Score : MonoBehaviour
 	public static void onPause(bool value, bool isCamAnimated)
 	{
 		Rigidbody2D[] rigidbody2DS = FindObjectsOfType(typeof(Rigidbody2D)) as Rigidbody2D[];
-		Rigidbody2D[] rigidbody2DSPause = rigidbody2DS;
 		if (value == true && !pause && !gameOver)
 		{
 			pause = true;
@@ -154,7 +153,7 @@ public partial class Score : MonoBehaviour
 			}
 			ScoreComponent.GUIToHide6.SetActive(false);
 			ScoreComponent.GUIToHide6Bis.SetActive(false);
-			foreach (Rigidbody2D uc in rigidbody2DSPause)
+			foreach (Rigidbody2D uc in rigidbody2DS)
 			{
 				if (uc.gameObject.GetComponent(typeof(pauseRigid)))
 				{
@@ -186,7 +185,7 @@ public partial class Score : MonoBehaviour
 			}
 			ScoreComponent.GUIToHide6.SetActive(true);
 			ScoreComponent.GUIToHide6Bis.SetActive(true);
-			foreach (Rigidbody2D ud in rigidbody2DSPause)
+			foreach (Rigidbody2D ud in rigidbody2DS)
 			{
 				if (ud.gameObject.GetComponent(typeof(pauseRigid)))
 				{

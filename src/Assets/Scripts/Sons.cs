@@ -46,22 +46,19 @@ public class Sons : MonoBehaviour {
 	}
 	
 	public virtual void playPlay () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(menu);
 	}
 	
 	public virtual IEnumerator playGameOver () {
-		bool x = true;
-		if (isOn == x) {
+		if (isOn) {
 			yield return new WaitForSeconds(0.1f);
 			SourceSound.PlayOneShot(gameOver);
 		}
 	}
 	
 	public virtual IEnumerator playHighScore () {
-		bool x = true;
-		if (isOn == x) {
+		if (isOn) {
 			SourceSound.PlayOneShot(highScore);
 			yield return new WaitForSeconds(0.25f);
 			SourceSound.PlayOneShot(highScore);
@@ -74,70 +71,58 @@ public class Sons : MonoBehaviour {
 	}
 	
 	public virtual void playMenu () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(menu);
 	}
 	public virtual void playAnimationMenu () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(menuApparition);
 	}
 	
 	public virtual void playDrop () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(drop);
 	}
 	
 	public virtual void PlayBonusActive () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(bonusActive);
 	}
 	public virtual void PlayBonus () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(bonusActive);
 	}
 	public virtual void PlayMarteau () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(marteau);
 	}
 	
 	public virtual void playImpact (int tmp) {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(impact[tmp]);
 	}
 	
 	public virtual void playPerfect () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(perfect);
 	}
 	
 	public virtual void playMissed () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(missed);
 	}
 	public virtual void playPreMissed () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(preMissed);
 	}
 	
 	public virtual void playKill () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(killed);
 	}
 	
 	public virtual IEnumerator playGameOverMulti () {
-		bool x = true;
-		if (isOn == x) {
+		if (isOn) {
 			yield return new WaitForSeconds(0.1f);
 			SourceSound.PlayOneShot(winMultiplayer);
 			yield return new WaitForSeconds(1);
@@ -146,14 +131,12 @@ public class Sons : MonoBehaviour {
 	}
 	
 	public virtual void playDuplicate () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(duplicate);
 	}
 	
 	public virtual IEnumerator PlayLigne () {
-		bool x = true;
-		if (isOn == x) {
+		if (isOn) {
 			SourceSound.PlayOneShot(ligne);
 			yield return new WaitForSeconds(0.4f);
 			SourceSound.PlayOneShot(ligne);
@@ -166,38 +149,32 @@ public class Sons : MonoBehaviour {
 	
 	
 	public virtual void playBounce () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(bounce);
 	}
 	
 	public virtual void playLevelUnlocked () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(levelUnlocked);
 	}
 	
 	public virtual void playCoinsIn () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 		SourceSound.PlayOneShot(coinsIn);
 	}
 	
 	public virtual void playCoinsOut () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(coinsOut);
 	}
 	
 	public virtual void playExploseCadenas () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(cadenasExplose);
 	}
 	
 	public virtual void playFreeContinue () {
-		bool x = true;
-		if (isOn == x)
+		if (isOn)
 			SourceSound.PlayOneShot(cadenasExplose);
 	}
 

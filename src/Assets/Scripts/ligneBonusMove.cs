@@ -44,8 +44,7 @@ public class ligneBonusMove : MonoBehaviour
 
     public void OnTriggerStay2D(Collider2D collider)
     {
-        bool boolean = true;
-        if (collider.gameObject.tag != "bonus" && !isUsed && collider.GetComponent<caisseMove>().bonusChecked == boolean)
+        if (collider.gameObject.tag != "bonus" && !isUsed && collider.GetComponent<caisseMove>().bonusChecked)
         {
             isUsed = true;
             startBonus(collider.transform);

@@ -13,8 +13,7 @@ public class pauseRigid : MonoBehaviour
 
     public void pause(bool value)
     {
-        bool boolean = true;
-        if (value == boolean)
+        if (value)
         {
             savedVelocity = GetComponent<Rigidbody2D>().velocity;
             savedAngularVelocity = GetComponent<Rigidbody2D>().angularVelocity;

@@ -118,8 +118,7 @@ public class bonusOnCaisseMaster : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (isInit == flag && !Score.pause && !Score.gameOver)
+		if (isInit && !Score.pause && !Score.gameOver)
 		{
 			timing += Time.deltaTime;
 			while (timing > timingOnOff && !canBeUsed)
@@ -184,8 +183,7 @@ public class bonusOnCaisseMaster : MonoBehaviour
 
 	public virtual void OnCollisionEnter2D(Collision2D collision)
 	{
-		bool flag = true;
-		if (canBeUsed == flag)
+		if (canBeUsed)
 		{
 			partTrail.SetActive(false);
 			if (collision.gameObject.tag == "caisse" || collision.gameObject.tag == "caisseLocked")
@@ -253,8 +251,7 @@ public class bonusOnCaisseMaster : MonoBehaviour
 
 	public virtual void dropped()
 	{
-		bool flag = true;
-		if (!(isInit == flag) || canBeUsed)
+		if (!isInit || canBeUsed)
 		{
 			return;
 		}
