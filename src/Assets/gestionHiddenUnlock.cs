@@ -127,8 +127,8 @@ public class MenuGameOverMulti : MonoBehaviour
 
 	public IEnumerator exlosionBricks()
 	{
-		GameObject[] caisseList = GameObject.FindGameObjectsWithTag("caisse") as GameObject[];
-		GameObject[] caisseLockedList = GameObject.FindGameObjectsWithTag("caisseLocked") as GameObject[];
+		GameObject[] caisseList = GameObject.FindGameObjectsWithTag("caisse");
+		GameObject[] caisseLockedList = GameObject.FindGameObjectsWithTag("caisseLocked");
 
 		for(int i=0 ; i<caisseList.Length ; i++)
 		{

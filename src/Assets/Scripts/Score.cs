@@ -174,7 +174,7 @@ public partial class Score : MonoBehaviour
 		pause = false;
 		ScoreComponent = this;
 		highScore = PlayerPrefs.GetInt(new StringBuilder("highScoreLevel").Append(gestionLevel.level).ToString());
-		animMaster = (animSpriteMaster)GetComponent("animSpriteMaster");
+		animMaster = GetComponent<animSpriteMaster>();
 		caisseLocked = GameObject.Find("N_socle").transform;
 	}
 
@@ -285,7 +285,7 @@ public partial class Score : MonoBehaviour
 				if (!playerDead[playerTurn])
 				{
 					playerDead[playerTurn] = true;
-					((Image)GUIperso[playerTurn].GetComponent(typeof(Image))).sprite = spritePersoLoose;
+					GUIperso[playerTurn].GetComponent<Image>().sprite = spritePersoLoose;
 					playerLeft--;
 					checkForGameOverMulti();
 				}

@@ -25,10 +25,10 @@ public partial class Score : MonoBehaviour
 		animMaster.gameOver();
 		onPause(true, true);
 		yield return new WaitForSeconds(0.5f);
-		GameObject[] caisseList = GameObject.FindGameObjectsWithTag("caisse") as GameObject[];
+		GameObject[] caisseList = GameObject.FindGameObjectsWithTag("caisse");
 		foreach (GameObject caisse in caisseList)
 		{
-			if (caisse.gameObject.GetComponent(typeof(pauseRigid)) && !(((pauseRigid)caisse.gameObject.GetComponent(typeof(pauseRigid))).savedVelocity.magnitude < 1))
+			if (caisse.gameObject.GetComponent(typeof(pauseRigid)) && !(caisse.gameObject.GetComponent<pauseRigid>().savedVelocity.magnitude < 1))
 			{
 				ResultInstance = (GameObject)Instantiate(affichageMoins1, caisse.transform.position, Quaternion.identity);
 				iTween.ScaleFrom(ResultInstance, iTween.Hash("x", 1.5f, "y", 1.5f, "time", 0.8f, "easeType", "easeOutElastic"));
@@ -43,7 +43,7 @@ public partial class Score : MonoBehaviour
 			}
 		}
 		yield return new WaitForSeconds(0.35f);
-		GameObject[] affichageMortList = GameObject.FindGameObjectsWithTag("affichageMort") as GameObject[];
+		GameObject[] affichageMortList = GameObject.FindGameObjectsWithTag("affichageMort");
 		foreach (GameObject affichageMort in affichageMortList)
 		{
 			Destroy(affichageMort);
@@ -157,7 +157,7 @@ public partial class Score : MonoBehaviour
 			{
 				if (uc.gameObject.GetComponent(typeof(pauseRigid)))
 				{
-					((pauseRigid)uc.gameObject.GetComponent(typeof(pauseRigid))).pause(true);
+					uc.gameObject.GetComponent<pauseRigid>().pause(true);
 				}
 			}
 			if (isCamAnimated)
@@ -189,7 +189,7 @@ public partial class Score : MonoBehaviour
 			{
 				if (ud.gameObject.GetComponent(typeof(pauseRigid)))
 				{
-					((pauseRigid)ud.gameObject.GetComponent(typeof(pauseRigid))).pause(false);
+					ud.gameObject.GetComponent<pauseRigid>().pause(false);
 				}
 			}
 			if (isCamAnimated)

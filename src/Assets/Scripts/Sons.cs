@@ -34,7 +34,7 @@ public class Sons : MonoBehaviour {
 	
 	public virtual void Awake () {
 		sonComponent = this;
-		SourceSound = GetComponent(typeof(AudioSource)) as AudioSource;
+		SourceSound = GetComponent<AudioSource>();
 		refreshIsMute();
 	}
 	

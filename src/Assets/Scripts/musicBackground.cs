@@ -13,7 +13,7 @@ public class musicBackground : MonoBehaviour
     // Use this for initialization
     public void Start()
     {
-        SourceMusic = (AudioSource)GetComponent(typeof(AudioSource));
+        SourceMusic = GetComponent<AudioSource>();
         SwitchMusic = PlayerPrefs.GetInt("switchSon");
 
         musicComponent = this;

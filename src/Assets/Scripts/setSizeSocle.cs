@@ -32,12 +32,12 @@ public class setSizeSocle : MonoBehaviour
         boxColliderSocle.size = new Vector2(size, 0.86f);
 
         // Ajout d'un collider d'arret a gauche
-        circleColliderSocleGauche = socle.AddComponent<CircleCollider2D>() as CircleCollider2D;
+        circleColliderSocleGauche = socle.AddComponent<CircleCollider2D>();
         circleColliderSocleGauche.radius = 0.43f;
         circleColliderSocleGauche.offset = new Vector2(-size / 2, 0f);
 
         // Ajout d'un collider d'arret a droite
-        circleColliderSocleDroite = socle.AddComponent<CircleCollider2D>() as CircleCollider2D;
+        circleColliderSocleDroite = socle.AddComponent<CircleCollider2D>();
         circleColliderSocleDroite.radius = 0.43f;
         circleColliderSocleDroite.offset = new Vector2(size / 2, 0f);
     }

@@ -15,7 +15,7 @@ public class updateAffichageScoreOnGame : MonoBehaviour
     public void initCombo()
     {
         textCombo.SetActive(true);
-        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = spriteList[Score.comboPerfect];
+        GetComponent<SpriteRenderer>().sprite = spriteList[Score.comboPerfect];
     }
 
     public void init(int tmp)
@@ -23,13 +23,13 @@ public class updateAffichageScoreOnGame : MonoBehaviour
         if (tmp > 1)
         {
             textPerfect.SetActive(true);
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = spriteList[Score.comboPerfect];
+            GetComponent<SpriteRenderer>().sprite = spriteList[Score.comboPerfect];
         }
         if (tmp > 2) textCombo.SetActive(true);
     }
 
     public void initDuplicate(int tmp)
     {
-        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = spriteList[tmp - 1];
+        GetComponent<SpriteRenderer>().sprite = spriteList[tmp - 1];
     }
 }

@@ -15,6 +15,6 @@ public class updateCombo : MonoBehaviour
     public void initCombo()
     {
         textCombo.SetActive(true);
-        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = spriteList[Score.comboPerfect];
+        GetComponent<SpriteRenderer>().sprite = spriteList[Score.comboPerfect];
     }
 }

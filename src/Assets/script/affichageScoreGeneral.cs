@@ -10,7 +10,7 @@ public class affichageScoreGeneral : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		spriteScore = (TextMesh)GetComponent("TextMesh");
+		spriteScore = GetComponent<TextMesh>();
 		PersoTransform=transform;
 		hauteurRef=PersoTransform.localPosition.y;
 	}

@@ -58,7 +58,7 @@ public class caisseMove : MonoBehaviour
 	void Start ()
 	{
 		PersoTransform=transform;
-		PersoRigid = GetComponent<Rigidbody2D>() as Rigidbody2D;
+		PersoRigid = GetComponent<Rigidbody2D>();
 		isWaiting=false;
 		isWaitingBonusChecked=false;
 		bonusChecked=false;
@@ -164,9 +164,9 @@ public class caisseMove : MonoBehaviour
 		positionRelative=bateau.InverseTransformPoint(PersoTransform.position);
 		rotRelative=PersoTransform.eulerAngles.z-bateau.eulerAngles.z;
 		PersoRigid.isKinematic=true;
-		Destroy((pauseRigid)(GetComponent(typeof(pauseRigid))));
-		Destroy((ombreMove)(GetComponent(typeof(ombreMove))));
-		Destroy((caisseLightMove)(GetComponent(typeof(caisseLightMove))));
+		Destroy(GetComponent<pauseRigid>());
+		Destroy(GetComponent<ombreMove>());
+		Destroy(GetComponent<caisseLightMove>());
 		if(positionRelative.y>Score.hauteurCaisseLocked)
 		{
 			Score.hauteurCaisseLocked=positionRelative.y;
@@ -234,7 +234,7 @@ public class caisseMove : MonoBehaviour
 					}
 				}
 				ResultInstance = Instantiate(affichageScore, PersoTransform.position+new Vector3(-1,0.5f, 0), Quaternion.identity) as GameObject;
-				((updateAffichageScoreOnGame)(ResultInstance.GetComponent(typeof(updateAffichageScoreOnGame)))).init(1+Score.comboPerfect);
+				ResultInstance.GetComponent<updateAffichageScoreOnGame>().init(1+Score.comboPerfect);
 				iTween.ScaleFrom(ResultInstance, iTween.Hash("x", 1.5, "y", 1.5, "time", 0.8, "easeType", "easeOutElastic"));
 				iTween.MoveTo(ResultInstance, iTween.Hash("y", ResultInstance.transform.position.y+0.25f, "time", 1.2, "easeType", "easeOutExpo"));
 				Destroy(ResultInstance, 1);

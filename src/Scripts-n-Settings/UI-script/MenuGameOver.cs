@@ -116,8 +116,8 @@ public class MenuGameOver : MonoBehaviour{
 		
 		yield return new WaitForSeconds (0.6f);
 
-		caisseList = GameObject.FindGameObjectsWithTag ("caisse") as GameObject[];
-		caisseLockedList = GameObject.FindGameObjectsWithTag("caisseLocked") as GameObject[];
+		caisseList = GameObject.FindGameObjectsWithTag ("caisse");
+		caisseLockedList = GameObject.FindGameObjectsWithTag("caisseLocked");
 		int nbrCoinsdef = nbrCoins + caisseList.Length + caisseLockedList.Length;
 
 		PlayerPrefs.SetInt("coinsNumber",nbrCoinsdef);
@@ -318,7 +318,7 @@ public class MenuGameOver : MonoBehaviour{
 			{
 				caisse.transform.parent = null;
 
-	            Rigidbody2D rigidCaisse = caisse.AddComponent<Rigidbody2D>() as Rigidbody2D;
+	            Rigidbody2D rigidCaisse = caisse.AddComponent<Rigidbody2D>();
 				
 				rigidCaisse.mass = 10.0f;
 				rigidCaisse.drag = 1.0f;

@@ -27,7 +27,7 @@ public class detectLoose : MonoBehaviour {
 				ResultInstance = null;
 				if(!Score.isMulti){
 				ResultInstance = (GameObject) Instantiate (affichageMort, new Vector3 (Mathf.Sign(other.transform.position.x)*2f, cameraTransform.position.y-3+Mathf.Lerp(3.25f, 0f, Score.vie/3f), 0f), Quaternion.identity);
-				((Animator)ResultInstance.GetComponent(typeof(Animator))).Play(animMortList[Score.vie]);
+				ResultInstance.GetComponent<Animator>().Play(animMortList[Score.vie]);
 				}else if(!Score.playerDead[Score.playerTurn]){
 					ResultInstance = (GameObject) Instantiate (affichageMortMulti[Score.playerTurn], new Vector3 (Mathf.Sign(other.transform.position.x)*2f, cameraTransform.position.y-3f, 0f), Quaternion.identity);
 				}
