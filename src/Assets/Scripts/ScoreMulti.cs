@@ -109,15 +109,15 @@ public partial class Score : MonoBehaviour
 	public virtual void checkFallingBricks()
 	{
 		Rigidbody2D[] rigidbody2DS = FindObjectsOfType(typeof(Rigidbody2D)) as Rigidbody2D[];
-		foreach (Rigidbody2D ua in rigidbody2DS)
+		foreach (Rigidbody2D rigid in rigidbody2DS)
 		{
-			if (ua.gameObject.name != "N_master" && ua.gameObject.GetComponent(typeof(pauseRigid)))
+			if (rigid.gameObject.name != "N_master" && rigid.gameObject.GetComponent(typeof(pauseRigid)))
 			{
-				if (!(ua.velocity.magnitude <= 1))
+				if (!(rigid.velocity.magnitude <= 1))
 				{
-					ResultInstance = (GameObject)Instantiate(partGameOver, ua.transform.position, Quaternion.identity);
+					ResultInstance = (GameObject)Instantiate(partGameOver, rigid.transform.position, Quaternion.identity);
 					Destroy(ResultInstance, 0.3f);
-					Destroy(ua.gameObject);
+					Destroy(rigid.gameObject);
 					sonComponent.playKill();
 				}
 			}
@@ -146,18 +146,18 @@ public partial class Score : MonoBehaviour
 			}
 			else
 			{
-				for (int ub = 1; ub <= playerNumber; ub++)
+				for (int n = 1; n <= playerNumber; n++)
 				{
-					ScoreComponent.GUIperso[ub].SetActive(false);
+					ScoreComponent.GUIperso[n].SetActive(false);
 				}
 			}
 			ScoreComponent.GUIToHide6.SetActive(false);
 			ScoreComponent.GUIToHide6Bis.SetActive(false);
-			foreach (Rigidbody2D uc in rigidbody2DS)
+			foreach (Rigidbody2D rigid in rigidbody2DS)
 			{
-				if (uc.gameObject.GetComponent(typeof(pauseRigid)))
+				if (rigid.gameObject.GetComponent(typeof(pauseRigid)))
 				{
-					uc.gameObject.GetComponent<pauseRigid>().pause(true);
+					rigid.gameObject.GetComponent<pauseRigid>().pause(true);
 				}
 			}
 			if (isCamAnimated)
@@ -178,18 +178,18 @@ public partial class Score : MonoBehaviour
 			}
 			else
 			{
-				for (int uc = 1; uc <= playerNumber; uc++)
+				for (int n = 1; n <= playerNumber; n++)
 				{
-					ScoreComponent.GUIperso[uc].SetActive(true);
+					ScoreComponent.GUIperso[n].SetActive(true);
 				}
 			}
 			ScoreComponent.GUIToHide6.SetActive(true);
 			ScoreComponent.GUIToHide6Bis.SetActive(true);
-			foreach (Rigidbody2D ud in rigidbody2DS)
+			foreach (Rigidbody2D rigid in rigidbody2DS)
 			{
-				if (ud.gameObject.GetComponent(typeof(pauseRigid)))
+				if (rigid.gameObject.GetComponent(typeof(pauseRigid)))
 				{
-					ud.gameObject.GetComponent<pauseRigid>().pause(false);
+					rigid.gameObject.GetComponent<pauseRigid>().pause(false);
 				}
 			}
 			if (isCamAnimated)
