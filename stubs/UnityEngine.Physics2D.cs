@@ -116,7 +116,7 @@ namespace UnityEngine
 				if (Moving(rb) && rb.restOn is null)
 				{
 					rb.velocity = (rb.velocity + (gravity * rb.gravityScale + rb.force / rb.mass) * dt) * (1f / (1f + rb.drag * dt));
-					rb.angularVelocity = (rb.angularVelocity + rb.torque / rb.mass * dt * 57.29578f) * (1f / (1f + rb.angularDrag * dt));
+					rb.angularVelocity = (rb.angularVelocity + rb.torque / rb.mass * dt * Mathf.Rad2Deg) * (1f / (1f + rb.angularDrag * dt));
 					rb.transform.position = rb.transform.position + (Vector3)(rb.velocity * dt);
 					rb.transform.localAngle += rb.angularVelocity * dt;
 				}

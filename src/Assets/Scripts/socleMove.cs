@@ -55,6 +55,6 @@ public class socleMove : MonoBehaviour
 
     public void animateVague()
     {
-        N_vague.position = new Vector3(PersoTransform.position.x + 2f * 6f + 57.29578f * valeurCosY / 180f * -2f * 6f, N_vague.position.y, N_vague.position.z);
+        N_vague.position = new Vector3(PersoTransform.position.x + 2f * 6f + Mathf.Rad2Deg * valeurCosY / 180f * -2f * 6f, N_vague.position.y, N_vague.position.z);
     }
 }

@@ -90,13 +90,13 @@ public class bonusMove : MonoBehaviour {
 			caisseLockedHauteur=0;
 		}
 		hauteur=hauteur+((caisseLockedHauteur+(helicoMove.PersoTransform.position.y-caisseLockedHauteur)*coefHauteur)-hauteur)*Time.deltaTime;
-		return new Vector3(Mathf.Cos(timing*frequencePos.x*0.017453292f)*amplitudePos.x+positionXREF,Mathf.Sin(timing*frequencePos.y*0.017453292f)*amplitudePos.y+hauteur,0);
+		return new Vector3(Mathf.Cos(timing*frequencePos.x*Mathf.Deg2Rad)*amplitudePos.x+positionXREF,Mathf.Sin(timing*frequencePos.y*Mathf.Deg2Rad)*amplitudePos.y+hauteur,0);
 		
 		
 	}
 
 	public float getGoalRot(){
-		return Mathf.Sin((PersoTransform.eulerAngles.z-goalRot)*0.017453292f)*-1*coefForceRot;
+		return Mathf.Sin((PersoTransform.eulerAngles.z-goalRot)*Mathf.Deg2Rad)*-1*coefForceRot;
 	}
 
 
