@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 9, 10 and 11: bonus lines, bonuses on crates, flying bonuses.
+// Bonus lines, bonuses on crates, flying bonuses.
 public class BonusTests
 {
 	// Waits for the bonus of a hanging crate to light up, as the player does before tapping.

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1, 3 and 4: the start, a solo game, lives and the game over, and the rules they rest on.
+// The start, a solo game, lives and the game over, and the rules they rest on.
 public class GameTests
 {
 	[Fact]

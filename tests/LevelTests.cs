@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 8, 12 and 19: the ten levels, multiplayer, scenery and motion.
+// The ten levels, multiplayer, scenery and motion.
 public class LevelTests
 {
 	static int Count(System.Type type) { return GameObject.FindObjectsOfType(type).Length; }

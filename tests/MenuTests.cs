@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 2, 5, 13, 16 and 18: the main menu, the game-over menu's buttons, sound, characters, the second menu.
+// The main menu, the game-over menu's buttons, sound, characters, the second menu.
 public class MenuTests
 {
 	[Fact]

@@ -3,7 +3,7 @@ using Heyzap;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6, 7, 14, 15 and 17: the free continue, pause, No Ads, ads and the back key.
+// The free continue, pause, No Ads, ads and the back key.
 public class PauseAndAdsTests
 {
 	[Fact]
